@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Same behaviour as DefaultParticleEmitter, under its own type.
+/// </summary>
+public class DamageParticleEmitter : DefaultParticleEmitter {}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class GUIIMPlayerfighterControl : MonoBehaviour 
+{
+	public Animation mAnimation;
+
+	public void LoadPlayer()
+	{
+        // The pooled fighter is reparented here. StartMissionAnimation needs this to have run
+        // first so that mAnimation is set.
+        GameObject clone = ObjectPoolCS.GetObjectPool(ObjectPoolCS.PoolType.PLAYER).GetObject(transform);
+        Singleton.GetPlayershipCS().ActivateContainer();
+        clone.transform.parent = transform;
+		mAnimation = clone.GetComponent<Animation>();
+		
+	}
+
+    public void StartMissionAnimation()
+    {
+        mAnimation.Play("PlayerfighterStartMission");
+    }
+
+    public void SetWeapon()
+    {
+        // Weapons are reset before they are set. SetModules must exist on the playership object,
+        // or Unity logs an error.
+        Singleton.GetPlayershipCS().ResetWeapons();
+        Singleton.GetPlayershipCS().SetWeapons();
+        Singleton.GetPlayershipCS().gameObject.SendMessage("SetModules");
+    }
+}

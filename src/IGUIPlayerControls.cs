@@ -1,0 +1,6 @@
+public interface IGUIPlayerControls {
+	/// <summary>
+	/// Sets up controls for the chosen scheme.
+	/// </summary>
+	void InitializePlayerControls ();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Options screen; all its behaviour comes from GUIScreen.
+/// </summary>
+public class Options : GUIScreen
+{
+}
