@@ -29,7 +29,7 @@ public class BarrelPoint : MonoBehaviour {
 		if(particleType == ObjectPoolCS.ParticleType.NONE)
 			particleType = ObjectPoolCS.ParticleType.MUZZLE;
 
-		GameObject go = ObjectPoolCS.GetObjectPool(particleType).GetObject(Trans);
+		GameObject go = ObjectPoolCS.GetObjectPool((ObjectPoolCS.PoolType)particleType).GetObject(Trans);
 		poolParticle = go.GetComponent<PoolParticle>();
 		
 		// Without a recoil animation on the barrel, the first one found under the parent is used.

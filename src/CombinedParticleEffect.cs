@@ -17,7 +17,7 @@ public class CombinedParticleEffect : MonoBehaviour, IInitialize, IPoolParticle 
 		
 		iParticles = new List<IPoolParticle>();
 		foreach(ObjectPoolCS.ParticleType type in particles)
-			iParticles.Add(InterfaceController.GetInterface<IPoolParticle>(ObjectPoolCS.GetObjectPool(type).GetObject(Trans)));
+			iParticles.Add(InterfaceController.GetInterface<IPoolParticle>(ObjectPoolCS.GetObjectPool((ObjectPoolCS.PoolType)type).GetObject(Trans)));
 	}
 
 	/// <summary>

@@ -23,7 +23,7 @@ public class DefaultParticleEmitter : MonoBehaviour, IObjectComponent, IInitiali
 		
 		try{
 		if(particleType != ObjectPoolCS.ParticleType.NONE) {
-			go 				= ObjectPoolCS.GetObjectPool(particleType).GetObject(cachedTrans);
+			go 				= ObjectPoolCS.GetObjectPool((ObjectPoolCS.PoolType)particleType).GetObject(cachedTrans);
 			particleSys		= go.GetComponent<PoolParticle>();
 			}
 		else

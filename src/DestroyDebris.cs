@@ -61,7 +61,7 @@ public class DestroyDebris : MonoBehaviour, IObjectComponent, IInitialize {
 		}
 		// The explosion effect is taken from the pool once here and replayed on every destruction.
 		var go = ObjectPoolCS.GetObjectPool((ObjectPoolCS.PoolType)explosion).GetObject(Trans);
-		particleSys = go.GetInterface<IPoolParticle>();
+		particleSys = InterfaceController.GetInterface<IPoolParticle>(go);
 		
 		fadeTime = 0.3f;
 		// A random 1.5 to 3 second delay, used only by a spinning piece before it explodes.

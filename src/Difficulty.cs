@@ -25,7 +25,7 @@ public class Difficulty : MonoBehaviour, IDifficulty
     public int[] scoreMultiplier;
 
     /// <summary>
-    /// The maximum is every slot enum value times every skill enum value, EMPTY members included;
+    /// The maximum is every slot enum value times every skill enum value, NONE and SKILL0 included;
     /// e.g. 4 slots and 5 skills give 20.
     /// </summary>
     private int CurrentPlayerUpgrades, MaxPlayerUpgrades = System.Enum.GetValues(typeof(Module.ModuleSlot)).Length * System.Enum.GetValues(typeof(Module.ModuleSkill)).Length;
@@ -116,12 +116,12 @@ public class Difficulty : MonoBehaviour, IDifficulty
     {
         foreach (var moduleXML in Singleton.GetXMLAS().SaveGame.Modules)
         {
-            // Modules that are unavailable or in the EMPTY slot add nothing.
-            if (moduleXML.IsAvailable == true && moduleXML.ModuleSlot != Module.ModuleSlot.EMPTY)
+            // Modules that are unavailable or in the NONE slot add nothing.
+            if (moduleXML.IsAvailable == true && moduleXML.ModuleSlot != Module.ModuleSlot.NONE)
             {
                 foreach (var modSlot in moduleXML.ModuleSkills)
                 {
-                    if(modSlot != Module.ModuleSkill.EMPTY)
+                    if(modSlot != Module.ModuleSkill.SKILL0)
                         CurrentPlayerUpgrades ++;
                 }
                 

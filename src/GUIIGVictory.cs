@@ -41,7 +41,7 @@ public class GUIIGVictory : GUIScreen
         savegame = Singleton.GetXMLAS().SaveGame;
         // Finds the save entry by casting the loaded scene index to Mission, so scene numbers must
         // match the enum values.
-        xml = savegame.Levels.Find(l => l.mission == (LevelXML.Mission)Application.loadedLevel);
+        xml = savegame.Levels.Find(l => l.mission == (Missions.Mission)Application.loadedLevel);
 
         // Every award widget starts hidden. SpriteZoom and UpdateXML enable them one by one.
         newModule.enabled = false;
@@ -109,22 +109,22 @@ public class GUIIGVictory : GUIScreen
         {
             // Scenes up to 9 unlock the following mission. This assumes the save has an entry for
             // loadedLevel+1.
-            savegame.Levels.Find(l => l.mission == (LevelXML.Mission)(Application.loadedLevel+1)).unlocked = true;
+            savegame.Levels.Find(l => l.mission == (Missions.Mission)(Application.loadedLevel+1)).unlocked = true;
         }
 
 		gameObject.SetActive (true);
 		HighscoreXML scoreXML = new HighscoreXML();
 		if(Singleton.GetDifficulty().CurrentDifficulty == Difficulty.Difficulty_Level.easy)
 		{
-			scoreXML = Singleton.GetXMLAS().SaveGame.Levels.Where(l => l.mission == (LevelXML.Mission)Application.loadedLevel).First().highscoreEasy;
+			scoreXML = Singleton.GetXMLAS().SaveGame.Levels.Where(l => l.mission == (Missions.Mission)Application.loadedLevel).First().highscoreEasy;
 		}
 		else if(Singleton.GetDifficulty().CurrentDifficulty == Difficulty.Difficulty_Level.medium)
 		{
-			scoreXML = Singleton.GetXMLAS().SaveGame.Levels.Where(l => l.mission == (LevelXML.Mission)Application.loadedLevel).First().highscoreMedium;
+			scoreXML = Singleton.GetXMLAS().SaveGame.Levels.Where(l => l.mission == (Missions.Mission)Application.loadedLevel).First().highscoreMedium;
 		}
 		else if (Singleton.GetDifficulty().CurrentDifficulty == Difficulty.Difficulty_Level.hard)
 		{
-			scoreXML = Singleton.GetXMLAS().SaveGame.Levels.Where(l => l.mission == (LevelXML.Mission)Application.loadedLevel).First().highscoreHard;
+			scoreXML = Singleton.GetXMLAS().SaveGame.Levels.Where(l => l.mission == (Missions.Mission)Application.loadedLevel).First().highscoreHard;
 		}
 
 		// The multiplier is applied before the highscore compare, the label and the stat submit.

@@ -27,8 +27,8 @@ public class GUIIMBay2ResetAllButton : GUIButton
             IModuleInfoAS mModuleInfo = Singleton.GetModuleInfo().GetModuleInfo(m.ModuleType);
             foreach (Module.ModuleSkill ms in mModuleInfo.ModuleXML.ModuleSkills)
             {
-                // Only skills above SKILL_NULL count as bought and are refunded.
-                if (ms > Module.ModuleSkill.SKILL_NULL)
+                // Only skills above SKILL0 count as bought and are refunded.
+                if (ms > Module.ModuleSkill.SKILL0)
                 {
                     Singleton.GetXMLAS().SaveGame.UpgradePoints += mModuleInfo.GetPrice(ms);
                     removeItems.Add(ms);

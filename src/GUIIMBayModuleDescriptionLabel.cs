@@ -7,10 +7,10 @@ using UnityEngine;
 public class GUIIMBayModuleDescriptionLabel : GUILabel
 {
     /// <summary>
-    /// Which skill text this label shows; SKILL_NULL is the default.
+    /// Which skill text this label shows; SKILL0 is the default.
     /// </summary>
     [SerializeField]
-    private Module.ModuleSkill mModuleSkill = Module.ModuleSkill.SKILL_NULL;
+    private Module.ModuleSkill mModuleSkill = Module.ModuleSkill.SKILL0;
 
     public void UpdateModuleData(IModuleInfoAS moduleInfo)
     {

@@ -38,7 +38,7 @@ public class Gatling : PlayerModule {
 	public override void SetModuleUpgrades(int freq, int barrel) {
 		timeBetweenProjectiles = freq_Upgrades[freq];
 		projectileType += freq;
-		mCachedObjectPool = ObjectPoolCS.GetObjectPool(projectileType);
+		mCachedObjectPool = ObjectPoolCS.GetObjectPool((ObjectPoolCS.PoolType)projectileType);
 		
 		base.SetModuleUpgrades(freq, barrel);
 	}

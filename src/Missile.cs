@@ -45,7 +45,7 @@ public class Missile : PlayerModule {
 	/// </summary>
 	public override void SetModuleUpgrades(int freq, int dam) {
 		timeBetweenProjectiles = freq_Upgrade[freq];
-		mCachedObjectPool 	= ObjectPoolCS.GetObjectPool(projectileType);
+		mCachedObjectPool 	= ObjectPoolCS.GetObjectPool((ObjectPoolCS.PoolType)projectileType);
 		
 		base.SetModuleUpgrades(freq, dam);
 	}

@@ -150,35 +150,35 @@ public class ObjectPoolAS : MonoBehaviour, IPoolAS
 
             foreach (var moduleXML in Singleton.GetXMLAS().SaveGame.Modules)
             {
-                if (moduleXML.ModuleType == ObjectPoolCS.ModuleType.PLASMA && moduleXML.ModuleSlot == ObjectPoolCS.ModuleSlot.SLOT1)
+                if (moduleXML.ModuleType == ObjectPoolCS.ModuleType.PLASMA && moduleXML.ModuleSlot == Module.ModuleSlot.WEAPONSLOT1)
                 {
                     if (PoolType == ObjectPoolCS.PoolType.PLASMA1 || PoolType == ObjectPoolCS.PoolType.PLASMA2 || PoolType == ObjectPoolCS.PoolType.PLASMA3)
                     {
                         value = false;
                     }
                 }
-                else if (moduleXML.ModuleType == ObjectPoolCS.ModuleType.MISSILE && moduleXML.ModuleSlot == ObjectPoolCS.ModuleSlot.SLOT1)
+                else if (moduleXML.ModuleType == ObjectPoolCS.ModuleType.MISSILE && moduleXML.ModuleSlot == Module.ModuleSlot.WEAPONSLOT1)
                 {
                     if (PoolType == ObjectPoolCS.PoolType.MISSILE)
                     {
                         value = false;
                     }
                 }
-                else if (moduleXML.ModuleType == ObjectPoolCS.ModuleType.SPREADLING && moduleXML.ModuleSlot == ObjectPoolCS.ModuleSlot.SLOT1)
+                else if (moduleXML.ModuleType == ObjectPoolCS.ModuleType.SPREADLING && moduleXML.ModuleSlot == Module.ModuleSlot.WEAPONSLOT1)
                 {
                     if (PoolType == ObjectPoolCS.PoolType.SPREADLING1 || PoolType == ObjectPoolCS.PoolType.SPREADLING2 || PoolType == ObjectPoolCS.PoolType.SPREADLING3)
                     {
                         value = false;
                     }
                 }
-                else if (moduleXML.ModuleType == ObjectPoolCS.ModuleType.GATLING && moduleXML.ModuleSlot == ObjectPoolCS.ModuleSlot.SLOT1)
+                else if (moduleXML.ModuleType == ObjectPoolCS.ModuleType.GATLING && moduleXML.ModuleSlot == Module.ModuleSlot.WEAPONSLOT1)
                 {
                     if (PoolType == ObjectPoolCS.PoolType.GATLING1 || PoolType == ObjectPoolCS.PoolType.GATLING2 || PoolType == ObjectPoolCS.PoolType.GATLING3)
                     {
                         value = false;
                     }
                 }
-                else if (moduleXML.ModuleType == ObjectPoolCS.ModuleType.CLUSTER && moduleXML.ModuleSlot == ObjectPoolCS.ModuleSlot.SLOT1)
+                else if (moduleXML.ModuleType == ObjectPoolCS.ModuleType.CLUSTER && moduleXML.ModuleSlot == Module.ModuleSlot.WEAPONSLOT1)
                 {
                     if (PoolType == ObjectPoolCS.PoolType.CLUSTERBOMB1 || PoolType == ObjectPoolCS.PoolType.CLUSTERBOMB2 || PoolType == ObjectPoolCS.PoolType.CLUSTERBOMB3)
                     {

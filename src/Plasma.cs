@@ -34,7 +34,7 @@ public class Plasma : PlayerModule {
 	/// </summary>
 	public override void SetModuleUpgrades(int damage, int cloud) {
 		projectileType 		+= damage;
-		mCachedObjectPool 	= ObjectPoolCS.GetObjectPool(projectileType);
+		mCachedObjectPool 	= ObjectPoolCS.GetObjectPool((ObjectPoolCS.PoolType)projectileType);
 		
 		base.SetModuleUpgrades(damage, cloud);
 	}

@@ -140,7 +140,7 @@ public void WeaponsClear(bool clear) {
 				// Outside level 11, shield meshes are hidden and other module meshes are gathered
 				// into rends.
 				if(Application.loadedLevel != 11) {
-					if(modScr.Category != EndUpgradeMenuCS.Category.SHIELD) {
+					if(m.ModuleType != ObjectPoolCS.ModuleType.SHIELD) {
 						foreach(MeshRenderer rend in modScr.GetGameObject.GetComponentsInChildren<MeshRenderer>(true)) {
 							rends.Add(rend);
 						}

@@ -24,7 +24,7 @@ public class Spreadling : PlayerModule {
 	}
 	
 	public override void SetFireMethod() {
-		mCachedObjectPool 	= ObjectPoolCS.GetObjectPool(projectileType);
+		mCachedObjectPool 	= ObjectPoolCS.GetObjectPool((ObjectPoolCS.PoolType)projectileType);
 		UseModule = new Module.UseModuleDelegate(RealtimeFire);
 	}
 	
@@ -60,7 +60,7 @@ public class Spreadling : PlayerModule {
 	public override void SetModuleUpgrades(int freq, int damage) {
 		timeBetweenProjectiles	= freq_Upgrades[freq];
 		projectileType			+= damage;
-		mCachedObjectPool = ObjectPoolCS.GetObjectPool(projectileType);
+		mCachedObjectPool = ObjectPoolCS.GetObjectPool((ObjectPoolCS.PoolType)projectileType);
 		
 		base.SetModuleUpgrades(freq, damage);
 	}

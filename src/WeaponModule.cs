@@ -24,7 +24,7 @@ public class WeaponModule : Module {
 	public override void Initialize() {
 		base.Initialize();
 		
-		mCachedObjectPool 	= ObjectPoolCS.GetObjectPool(projectileType);
+		mCachedObjectPool 	= ObjectPoolCS.GetObjectPool((ObjectPoolCS.PoolType)projectileType);
 		SetFireMethod();
 	}
 	
