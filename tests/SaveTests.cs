@@ -1,18 +1,12 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class SaveTests : IDisposable
+public class SaveTests : Play
 {
-	readonly string mPrefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".xml");
-
-	public SaveTests() { Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", mPrefs); }
-	public void Dispose() { File.Delete(mPrefs); }
-
 	static XMLAS Start()
 	{
 		Engine.Reset();
