@@ -36,7 +36,7 @@ public class Commands
 			switch (a[0])
 			{
 				case "wait": Wait(F(a[1])); break;
-				case "click": Click(a[1]); Frame(); break;
+				case "click": Click(string.Join(" ", a.Skip(1))); Frame(); break;
 				case "drag": Drag(a[1], a[2]); Frame(); break;
 				case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true)); Frame(); break;
 				case "axis": Input.SetAxis(string.Join(" ", a.Skip(1).Take(a.Length - 2)), F(a[a.Length - 1])); break;
@@ -48,7 +48,7 @@ public class Commands
 					break;
 				case "send": Send(a); Frame(); break;
 				case "show": Show(); break;
-				case "inspect": Inspect(a[1]); break;
+				case "inspect": Inspect(string.Join(" ", a.Skip(1))); break;
 				case "save": Print("save " + PlayerPrefs.GetString("xml")); break;
 				case "quit": return false;
 				default: Print("unknown command " + a[0]); break;

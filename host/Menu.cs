@@ -38,10 +38,167 @@ public static partial class Scenes
 			Build.Set(anchor.AddComponent<GUIIMCameraPosition>(), "mPosition", MenuStates[i]);
 		}
 
-		Build.Obj("PlayerfighterControl").AddComponent<GUIIMPlayerfighterControl>();
+		GameObject fighter = Build.Obj("PlayerfighterControl");
+		fighter.AddComponent<GUIIMPlayerfighterControl>();
 
 		GameObject gui = Gui();
+		gui.AddComponent<GUIStateButtonReciever>();
+		gui.AddComponent<GUIIMMissionButtonReciever>();
+
 		GameObject menu = Screen<GUIIMMenu>(gui, GUICS.GUIState.MENU).gameObject;
 		Text(menu, "Menu_Title", "MAIN MENU");
+		StateButton(menu, "Menu_Missions", "MISSIONS", GUICS.GUIState.MISSIONS1);
+		StateButton(menu, "Menu_Bay", "HANGAR", GUICS.GUIState.BAY1);
+		StateButton(menu, "Menu_Achievements", "ACHIEVEMENTS", GUICS.GUIState.ACHIEVEMENTS1);
+		StateButton(menu, "Menu_Options", "OPTIONS", GUICS.GUIState.OPTIONS);
+		StateButton(menu, "Menu_Impressum", "IMPRESSUM", GUICS.GUIState.IMPRESSUM);
+		StateButton(menu, "Menu_Exit", "EXIT", GUICS.GUIState.EXIT);
+		GUIIMMenuEquipmentCoin coin = menu.AddComponent<GUIIMMenuEquipmentCoin>();
+		coin.sprite = Build.Sprite(menu, "Menu_Coin", "Coin").gameObject.AddComponent<GUISprite>();
+
+		Options(gui);
+		MissionScreens(gui);
+		BayScreens(gui, fighter);
+		AchievementScreens(gui);
+	}
+
+	static GUIStateButton StateButton(GameObject parent, string name, string text, GUICS.GUIState state)
+	{
+		GUIStateButton b = Button<GUIStateButton>(parent, name, text);
+		b.state = state;
+		return b;
+	}
+
+	static void Options(GameObject gui)
+	{
+		GameObject options = Screen<Options>(gui, GUICS.GUIState.OPTIONS).gameObject;
+		Text(options, "Options_Title", "OPTIONS");
+		SoundSettingsButton sound = IconButton<SoundSettingsButton>(options, "Options_Sound");
+		sound.notMutedImage = "SoundOn";
+		sound.mutedImage = "SoundOff";
+		MusicSettingsButton music = IconButton<MusicSettingsButton>(options, "Options_Music");
+		music.notMutedImage = "MusicOn";
+		music.mutedImage = "MusicOff";
+		VibrationSettingsButton vibration = IconButton<VibrationSettingsButton>(options, "Options_Vibration");
+		vibration.vibrationOn = "VibrationOn";
+		vibration.vibrationOff = "VibrationOff";
+		IconButton<ControlSettingsButton>(options, "Options_Control");
+		StateButton(options, "Options_Social", "SOCIAL", GUICS.GUIState.SOCIAL);
+		StateButton(options, "Options_Back", "BACK", GUICS.GUIState.MENU);
+
+		GameObject social = Screen<GUIIMMenu>(gui, GUICS.GUIState.SOCIAL).gameObject;
+		Text(social, "Social_Title", "SOCIAL");
+		Button<URLButton>(social, "Social_Facebook", "FACEBOOK").url = "https://www.facebook.com/";
+		Button<URLButton>(social, "Social_Twitter", "TWITTER").url = "https://twitter.com/";
+		StateButton(social, "Social_Credits", "CREDITS", GUICS.GUIState.CREDITS);
+		StateButton(social, "Social_Back", "BACK", GUICS.GUIState.OPTIONS);
+
+		GameObject credits = Screen<GUIIMMenu>(gui, GUICS.GUIState.CREDITS).gameObject;
+		Text(credits, "Credits_Title", "CREDITS");
+		Text(credits, "Credits_Text", "Made by the team.");
+		StateButton(credits, "Credits_Back", "BACK", GUICS.GUIState.SOCIAL);
+
+		GameObject impressum = Screen<GUIIMMenu>(gui, GUICS.GUIState.IMPRESSUM).gameObject;
+		Text(impressum, "Impressum_Title", "IMPRESSUM");
+		Text(impressum, "Impressum_Text", "Publisher and contact.");
+		StateButton(impressum, "Impressum_Back", "BACK", GUICS.GUIState.MENU);
+
+		GameObject exit = Screen<GUIIMExit>(gui, GUICS.GUIState.EXIT).gameObject;
+		Text(exit, "Exit_Title", "QUIT THE GAME?");
+		Button<GUIIMExitButton>(exit, "Exit_Yes", "YES");
+		StateButton(exit, "Exit_No", "NO", GUICS.GUIState.MENU);
+
+		GameObject reset = Screen<GUIIMReset>(gui, GUICS.GUIState.RESET).gameObject;
+		Text(reset, "Reset_Title", "RESET ALL PROGRESS?");
+		Button<GUIIMMissionResetXMLButton>(reset, "Reset_Yes", "YES");
+		StateButton(reset, "Reset_No", "NO", GUICS.GUIState.MISSIONS1);
+	}
+
+	/// <summary>A settings button whose icon child shows the setting.</summary>
+	static T IconButton<T>(GameObject parent, string name) where T : Component
+	{
+		T button = Button<T>(parent, name, null);
+		Build.Sprite(button.gameObject, name + "_Icon", "").gameObject.AddComponent<GUIButtonIcon>();
+		return button;
+	}
+
+	static void MissionScreens(GameObject gui)
+	{
+		GameObject list = Screen<GUIIMMissions1>(gui, GUICS.GUIState.MISSIONS1).gameObject;
+		Text(list, "Missions1_Title", "MISSIONS");
+		foreach (Missions.Mission m in Enum.GetValues(typeof(Missions.Mission)))
+		{
+			if (m == Missions.Mission.NONE) continue;
+			GameObject b = Build.Obj("Mission" + (int)m + "_Button", list);
+			Build.Box(b);
+			Build.Sprite(b, "Mission" + (int)m + "_Sprite", "MissionButton").gameObject.AddComponent<GUISprite>();
+			Text(b, "Mission" + (int)m + "_Label", ((int)m).ToString());
+			Build.Set(b.AddComponent<GUIIMMissionButton>(), "mMission", m);
+			b.AddComponent<GUIStateButton>().state = GUICS.GUIState.MISSIONS2;
+		}
+		StateButton(list, "Missions1_Reset", "RESET", GUICS.GUIState.RESET);
+		StateButton(list, "Missions1_Back", "BACK", GUICS.GUIState.MENU);
+
+		GameObject details = Screen<GUIIMMissions2>(gui, GUICS.GUIState.MISSIONS2).gameObject;
+		Build.Label(details, "Mission_Name", "").gameObject.AddComponent<GUIIMMissionName>();
+		Build.Label(details, "Mission_Description", "").gameObject.AddComponent<GUIIMMissionDescription>();
+		var difficulties = (Difficulty.Difficulty_Level[])Enum.GetValues(typeof(Difficulty.Difficulty_Level));
+		foreach (Difficulty.Difficulty_Level d in difficulties)
+		{
+			Build.Label(details, "Score_" + d, "").gameObject.AddComponent<GUIIGMission2Score>().difficulty = d;
+			foreach (GUIIMMissionAchievments.Achiev a in Enum.GetValues(typeof(GUIIMMissionAchievments.Achiev)))
+			{
+				GUIIMMissionAchievments medal = Build.Sprite(details, "Medal_" + a + "_" + d, "").gameObject.AddComponent<GUIIMMissionAchievments>();
+				medal.achiev = a;
+				medal.difficulty = d;
+				medal.style = GUIColors.Style.DONTCHANGE;
+			}
+		}
+		var buttons = difficulties.Select(d =>
+		{
+			GUIIMMissionDifficultyButton b = Button<GUIIMMissionDifficultyButton>(details, "Difficulty_" + d, d.ToString().ToUpper());
+			b.difficulty = d;
+			b.self = Build.Sprite(b.gameObject, "Difficulty_" + d + "_Sprite", "Difficulty_" + d);
+			return b;
+		}).ToList();
+		buttons.ForEach(b => b.others = buttons.Where(o => o != b).Select(o => o.self).ToList());
+		GUIIMMissionStartButton start = Button<GUIIMMissionStartButton>(details, "Mission_Start", "START");
+		start.sounds = new List<AudioClip> { Build.Sound("Start1"), Build.Sound("Start2") };
+		StateButton(details, "Missions2_Back", "BACK", GUICS.GUIState.MISSIONS1);
+	}
+
+	static void AchievementScreens(GameObject gui)
+	{
+		GameObject list = Screen<GUIIMAchievements>(gui, GUICS.GUIState.ACHIEVEMENTS1).gameObject;
+		Text(list, "Achievements1_Title", "ACHIEVEMENTS");
+		foreach (GUIAchievementInfoCS.Achievement a in Enum.GetValues(typeof(GUIAchievementInfoCS.Achievement)))
+		{
+			GUIIMAchievement b = Button<GUIIMAchievement>(list, "Achievement_" + a, null);
+			b.achievement = a;
+			b.state = GUICS.GUIState.ACHIEVEMENTS2;
+			Build.Sprite(b.gameObject, "Achievement_" + a + "_Locked", "");
+			Build.Sprite(b.gameObject, "Achievement_" + a + "_Unlocked", "");
+		}
+		StateButton(list, "Achievements1_Back", "BACK", GUICS.GUIState.MENU);
+
+		GameObject details = Screen<GUIIMAchievements>(gui, GUICS.GUIState.ACHIEVEMENTS2).gameObject;
+		Build.Label(details, "Achievement_Name", "").gameObject.AddComponent<GUIIMAchievementName>();
+		Build.Label(details, "Achievement_Description", "").gameObject.AddComponent<GUIIMAchievementDescription>();
+		foreach (GUIIMAchievements.AchievementStep s in Enum.GetValues(typeof(GUIIMAchievements.AchievementStep)))
+		{
+			GameObject step = Build.Obj("Step_" + s, details);
+			GUIIMAchievementIconStep icon = step.AddComponent<GUIIMAchievementIconStep>();
+			icon.step = s;
+			icon.locked = Build.Sprite(step, "Step_" + s + "_Locked", "");
+			icon.unlocked = Build.Sprite(step, "Step_" + s + "_Unlocked", "");
+			Build.Label(step, "Step_" + s + "_Counter", "");
+		}
+		StateButton(details, "Achievements2_Back", "BACK", GUICS.GUIState.ACHIEVEMENTS1);
+	}
+
+	static void BayScreens(GameObject gui, GameObject fighter)
+	{
+		Screen<GUIIMBay1>(gui, GUICS.GUIState.BAY1);
+		Screen<GUIIMBay2>(gui, GUICS.GUIState.BAY2);
 	}
 }

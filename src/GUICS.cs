@@ -338,6 +338,8 @@ public class GUICS:MonoBehaviour,IUpdate{
 	
 		if(mNewActiveScreen!=null)
 		{
+			// In the menu the hangar camera moves to the new screen's anchor while it opens.
+			if(Application.loadedLevel == 11) GUIIMCamera.MoveCamera(mNewActiveScreen.GUIState);
 			yield return StartCoroutine(mNewActiveScreen.SetActive(e ));
 		}
 		

@@ -42,6 +42,11 @@ namespace UnityEngine
 		/// <summary>Forgets every object, scene and setting; the host calls it before building the build's scenes.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in sObjects)
+			{
+				go.mDestroyed = true;
+				foreach (Component c in go.mComponents) c.mDestroyed = true;
+			}
 			sObjects.Clear(); sCoroutines.Clear(); sInvokes.Clear(); sDestroyQueue.Clear(); sScenes.Clear();
 			sAwoken.Clear(); sEnabled.Clear(); sStarted.Clear();
 			sPending = null; sPendingLevel = -1; sFixedTime = 0;
@@ -397,6 +402,7 @@ namespace UnityEngine
 			foreach (GameObject go in SceneObjects().Where(g => g.transform.parent == null && !g.mKeepOnLoad).ToList())
 				DestroyNow(go);
 			sDestroyQueue.Clear();
+			sObjects.RemoveAll(g => g.IsAsset);
 			LoadedLevel = index;
 			LoadedLevelName = sScenes[index].Key;
 			Print("scene " + LoadedLevelName + " " + index);
