@@ -131,7 +131,16 @@ public static partial class Scenes
 	{
 		GameObject root = Build.Obj("GUI");
 		root.layer = 8;
-		root.AddComponent<GUIColors>().label = Color.white;
+		GUIColors colors = root.AddComponent<GUIColors>();
+		colors.weapon = new Color(1f, 0.3f, 0.3f);
+		colors.weaponHighlight = new Color(1f, 0.6f, 0.6f);
+		colors.rechargeable = new Color(0.3f, 1f, 0.3f);
+		colors.rechargeableHighlight = new Color(0.6f, 1f, 0.6f);
+		colors.support = new Color(0.3f, 0.3f, 1f);
+		colors.supportHighlight = new Color(0.6f, 0.6f, 1f);
+		colors.buttonDefault = colors.label = Color.white;
+		colors.buttonHover = new Color(0.8f, 0.8f, 0.8f);
+		colors.buttonSelected = Color.yellow;
 		GUICS gui = root.AddComponent<GUICS>();
 		gui.audioClip = Build.Sound("MissionStart");
 
