@@ -157,6 +157,8 @@ public class Commands
 			?? Engine.SceneObjects().FirstOrDefault(g => g.name == name);
 		if (go == null) { Print("no object " + name); return; }
 		Print("object " + go.name + (go.activeInHierarchy ? " active" : " inactive") + " position " + Vec(go.transform.position) + " rotation " + Vec(go.transform.eulerAngles));
+		if (go.transform.childCount > 0)
+			Print("  children " + string.Join(", ", go.transform.Cast<Transform>().Select(t => t.name + (t.gameObject.activeSelf ? "" : " (inactive)"))));
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			if (c is Transform) continue;

@@ -196,9 +196,104 @@ public static partial class Scenes
 		StateButton(details, "Achievements2_Back", "BACK", GUICS.GUIState.ACHIEVEMENTS1);
 	}
 
+	static readonly Module.ModuleSlot[] EquipSlots =
+	{
+		Module.ModuleSlot.WEAPONSLOT1, Module.ModuleSlot.WEAPONSLOT2, Module.ModuleSlot.RECHARGEABLESLOT1,
+		Module.ModuleSlot.RECHARGEABLESLOT2, Module.ModuleSlot.SUPPORTSLOT1,
+	};
+
+	static Module.ModuleCategory SlotCategory(Module.ModuleSlot slot)
+	{
+		return slot <= Module.ModuleSlot.WEAPONSLOT2 ? Module.ModuleCategory.WEAPON
+			: slot <= Module.ModuleSlot.RECHARGEABLESLOT2 ? Module.ModuleCategory.RECHARGEABLE : Module.ModuleCategory.SUPPORT;
+	}
+
 	static void BayScreens(GameObject gui, GameObject fighter)
 	{
-		Screen<GUIIMBay1>(gui, GUICS.GUIState.BAY1);
-		Screen<GUIIMBay2>(gui, GUICS.GUIState.BAY2);
+		var categories = (Module.ModuleCategory[])Enum.GetValues(typeof(Module.ModuleCategory));
+		GUIIMBay1 bay1 = Screen<GUIIMBay1>(gui, GUICS.GUIState.BAY1);
+		GameObject equip = bay1.gameObject;
+		Text(equip, "Bay1_Title", "HANGAR");
+		GUIIMBay1HelpButton help1 = Button<GUIIMBay1HelpButton>(equip, "Bay1_Help", "DRAG A MODULE INTO A SLOT OF ITS COLOUR");
+		help1.tag = "Help";
+		help1.screen = equip;
+
+		GameObject module = Engine.NewAsset("DragNDropModule");
+		Build.Box(module);
+		Build.Label(module, "DND_Label", "");
+		Build.Sprite(module, "DND_Icon", "").gameObject.AddComponent<GUIButtonIcon>();
+		DragNDropModule dnd = module.AddComponent<DragNDropModule>();
+		dnd.mBackground = Build.Sprite(module, "DND_Background", "ModuleBackground");
+		dnd.audioClip = Build.Sound("Equip");
+
+		foreach (Module.ModuleCategory c in categories)
+		{
+			GameObject column = Build.Obj("Bay1_" + c, equip);
+			Build.Sprite(column, "Bay1_" + c + "_Background", "ListBackground").gameObject.AddComponent<GUIIMBay1Background>().moduleCategory = c;
+			GameObject list = Build.Obj("Module_List", column);
+			Build.Box(list);
+			list.AddComponent<UITable>();
+			DragNDropModuleList moduleList = list.AddComponent<DragNDropModuleList>();
+			moduleList.mCategory = c;
+			moduleList.DragNDropModule = module;
+		}
+		foreach (Module.ModuleSlot slot in EquipSlots)
+		{
+			GameObject go = Build.Obj("Slot_" + slot, equip);
+			Build.Box(go);
+			Build.Sprite(go, "Slot_" + slot + "_Sprite", "Slot");
+			DragNDropSlot s = go.AddComponent<DragNDropSlot>();
+			s.moduleSlot = slot;
+			s.moduleCategory = SlotCategory(slot);
+			s.DragNDropModule = module;
+		}
+		Button<GUIIMBayPreview>(equip, "Bay1_Preview", "PREVIEW").playerfighter = fighter;
+		StateButton(equip, "Bay1_Upgrades", "UPGRADES", GUICS.GUIState.BAY2);
+		StateButton(equip, "Bay1_Back", "BACK", GUICS.GUIState.MENU);
+		GUIIMRotateAroundPlayer rotate = GameObject.Find("Main Camera").AddComponent<GUIIMRotateAroundPlayer>();
+		rotate.target = fighter.transform;
+
+		GameObject upgrades = Screen<GUIIMBay2>(gui, GUICS.GUIState.BAY2).gameObject;
+		upgrades.AddComponent<GUIIMBayModuleButtonReciever>();
+		upgrades.AddComponent<GUIIMBayModuleSkillButtonReciever>();
+		upgrades.AddComponent<GUIIMBayModuleResetButtonReciever>();
+		GUIIMBay2HelpButton help2 = Button<GUIIMBay2HelpButton>(upgrades, "Bay2_Help", "SPEND UPGRADE POINTS ON SKILLS");
+		help2.tag = "Help";
+		help2.screen = upgrades;
+		Build.Sprite(upgrades, "Bay2_Background", "Background").gameObject.AddComponent<GUIIMBay2Background>();
+
+		GameObject moduleButton = Engine.NewAsset("GUIIMBayModuleButton");
+		Build.Box(moduleButton);
+		Build.Label(moduleButton, "Upgrade_Label", "");
+		Build.Sprite(moduleButton, "Upgrade_Icon", "").gameObject.AddComponent<GUIButtonIcon>();
+		GUIIMBayModuleButton mb = moduleButton.AddComponent<GUIIMBayModuleButton>();
+		mb.mBackground = Build.Sprite(moduleButton, "Upgrade_Background", "ModuleBackground");
+		mb.equiped = Build.Sprite(moduleButton, "Upgrade_Equipped", "Equipped");
+		foreach (Module.ModuleCategory c in categories)
+		{
+			GameObject column = Build.Obj("Bay2_" + c, upgrades);
+			Build.Sprite(column, "Bay2_" + c + "_Background", "ListBackground").gameObject.AddComponent<GUIIMBayModuleListBackground>().moduleCategory = c;
+			GameObject list = Build.Obj("Upgrade_List_" + c, column);
+			list.AddComponent<UITable>();
+			GUIIMBayUpgradeModuleList upgradeList = list.AddComponent<GUIIMBayUpgradeModuleList>();
+			upgradeList.mCategory = c;
+			upgradeList.UpgradeModule = moduleButton;
+		}
+		Build.Label(upgrades, "Module_Name", "").gameObject.AddComponent<GUIIMBayModuleNameLabel>();
+		Build.Label(upgrades, "Module_Text", "").gameObject.AddComponent<GUIIMBayModuleText>();
+		foreach (Module.ModuleSkill skill in Enum.GetValues(typeof(Module.ModuleSkill)))
+		{
+			if (skill == Module.ModuleSkill.SKILL0) continue;
+			Build.Set(Build.Label(upgrades, "Skill_Text_" + skill, "").gameObject.AddComponent<GUIIMBayModuleDescriptionLabel>(), "mModuleSkill", skill);
+			GUIIMBayModuleSkillButton b = Button<GUIIMBayModuleSkillButton>(upgrades, "Skill_" + skill, null);
+			Build.Set(b, "mModuleSkill", skill);
+			Build.Sprite(b.gameObject, "Skill_" + skill + "_Icon", "").gameObject.AddComponent<GUIButtonIcon>();
+			b.bg = Build.Sprite(b.gameObject, "Skill_" + skill + "_Background", "SkillBackground").gameObject.AddComponent<GUISprite>();
+			b.coin = Build.Sprite(b.gameObject, "Skill_" + skill + "_Coin", "Coin").gameObject.AddComponent<GUISprite>();
+			b.upgrade = Build.Sound("Upgrade");
+		}
+		Build.Label(upgrades, "Upgrade_Points", "").gameObject.AddComponent<GUIIMBayUpgradePointsLabel>();
+		Button<GUIIMBay2ResetAllButton>(upgrades, "Bay2_ResetAll", "RESET ALL");
+		StateButton(upgrades, "Bay2_Back", "BACK", GUICS.GUIState.BAY1);
 	}
 }

@@ -20,6 +20,19 @@ public class GUIIMPlayerfighterControl : MonoBehaviour
         mAnimation.Play("PlayerfighterStartMission");
     }
 
+    /// <summary>
+    /// The bay preview's message: each equipped module of the info's type shows itself once, with
+    /// its sound and a flash at each of its barrels.
+    /// </summary>
+    public void WeaponPreview(ModuleInfoAS info)
+    {
+        Singleton.GetPlayershipCS().Modules.FindAll(m => m.ModuleType == info.ModuleType).ForEach(m =>
+        {
+            Singleton.GetAudioCS().PlayPitchedSound(m.audioClip);
+            m.barrelPoints.ForEach(b => b.OneShotMuzzle());
+        });
+    }
+
     public void SetWeapon()
     {
         // Weapons are reset before they are set. SetModules must exist on the playership object,
