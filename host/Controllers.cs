@@ -122,7 +122,7 @@ public static partial class Scenes
 		return new List<AnimationClip>
 		{
 			Build.Clip("PlayerfighterStartMission", 2f),
-			Build.Clip("PlayerfighterIntro", 3f),
+			Build.Event(Build.Clip("PlayerfighterIntro", 3f), 3f, "AnchorToCamera"),
 		};
 	}
 

@@ -1,10 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
-/// <summary>The mission scenes (build indices 1-10), one builder for all.</summary>
+/// <summary>
+/// The mission scenes (build indices 1-10), one builder for all: the camera rig the code looks up
+/// by name and tag, the player's input, GameController, the level and GUICS with the in-game
+/// screens.
+/// </summary>
 public static partial class Scenes
 {
+	public const int GuiLayer = 8, ButtonLayer = 10;
+
+	/// <summary>Layer pairs that collide, as CollisionComponent.SetMask gives them; every other pair is ignored.</summary>
+	static readonly int[][] Colliding =
+	{
+		new[] { 11, 13 }, new[] { 11, 14 }, new[] { 11, 15 }, new[] { 11, 16 }, new[] { 11, 21 }, new[] { 11, 24 }, new[] { 11, 25 }, new[] { 11, 26 },
+		new[] { 12, 13 }, new[] { 12, 14 }, new[] { 12, 15 }, new[] { 12, 16 }, new[] { 12, 21 }, new[] { 12, 24 }, new[] { 12, 28 },
+	};
+
 	static void Mission()
 	{
+		for (int a = 0; a < 32; a++)
+			for (int b = a; b < 32; b++)
+				Physics.IgnoreLayerCollision(a, b, !Colliding.Any(p => p[0] == a && p[1] == b));
+
 		Controllers();
+
+		GameObject zAxis = Build.Obj("GameControl_Camera(Z Movement)");
+		zAxis.AddComponent<Animation>().playAutomatically = false;
+		CameraController cameraController = zAxis.AddComponent<CameraController>();
+		cameraController.camSpeed = 10f;
+		GameObject rotation = Build.Obj("CameraContainer(Rotation)", zAxis);
+		GameObject yAxis = Build.At(Build.Obj("Camera(Y Movement)", rotation), 0, 40, 0);
+		GameObject cameraObject = Build.Obj("Main Camera", yAxis);
+		cameraObject.transform.localRotation = Quaternion.Euler(90, 0, 0);
+		cameraObject.tag = "MainCamera";
+		cameraObject.AddComponent<Camera>().cullingMask = ~(1 << GuiLayer);
+		GameObject container = Build.Obj("PlayerContainer", rotation);
+		container.tag = "PlayerContainer";
+		GameObject playerInput = Build.Obj("PlayerInput", container);
+		GameObject anchor = Build.Obj("CameraContainer(ObjectAnchor)", playerInput);
+		InputCS input = playerInput.AddComponent<InputCS>();
+		input.model = anchor.transform;
+		GameObject intro = Build.At(Build.Obj("IntroCameraPosition"), 0, 60, 0);
+
+		GameObject background = Build.Obj("BackgroundCamera");
+		background.AddComponent<Camera>().cullingMask = 0;
+		GameObject guiCamera = Build.At(Build.Obj("GUICamera"), 5000, 5000, 0);
+		guiCamera.tag = "GUICamera";
+		guiCamera.layer = GuiLayer;
+		Camera gc = guiCamera.AddComponent<Camera>();
+		gc.orthographic = true;
+		gc.orthographicSize = 1;
+		gc.cullingMask = 1 << GuiLayer;
+		Build.At(Build.Obj("EndPoint"), 0, 0, 1000).tag = "EndPoint";
+		Build.Obj("Joystick").AddComponent<Joystick>();
+
+		GameController game = Build.Obj("GameController").AddComponent<GameController>();
+		GameObject fireworks = Engine.NewAsset("Fireworks");
+		game.fireworksPrefab = fireworks.AddComponent<ParticleSystem>();
+
+		Build.Obj("LevelStructure").AddComponent<CheckLevelStructure>();
+
+		GameObject gui = Gui();
+		gui.AddComponent<GUIStateButtonReciever>();
+		GameObject introScreen = Screen<GUIIGIntro>(gui, GUICS.GUIState.INTRO).gameObject;
+		Text(introScreen, "Intro_Title", "GET READY");
+		GUIIGIntroStartButton start = Button<GUIIGIntroStartButton>(introScreen, "Intro_Start", "START");
+		start.state = GUICS.GUIState.NONE;
+		start.cameraTargetPosition = intro.transform;
+		Screen<GUIIGNone>(gui, GUICS.GUIState.NONE);
+		Action(gui);
+		GameObject pause = Screen<GUIIGPause>(gui, GUICS.GUIState.PAUSE).gameObject;
+		Text(pause, "Pause_Title", "PAUSE");
+		StateButton(pause, "Pause_Resume", "RESUME", GUICS.GUIState.ACTION);
+		Button<GUIIGMainMenuButton>(pause, "Pause_Menu", "MENU");
+	}
+
+	/// <summary>The ACTION screen: lives, score, heat, the module buttons, the bars and the progress.</summary>
+	static void Action(GameObject gui)
+	{
+		GUIIGAction action = Screen<GUIIGAction>(gui, GUICS.GUIState.ACTION);
+		GameObject screen = action.gameObject;
+		action.life1 = Build.Sprite(screen, "Life1", "Life");
+		action.life2 = Build.Sprite(screen, "Life2", "Life");
+		action.life3 = Build.Sprite(screen, "Life3", "Life");
+		GUIIGHelpButton help = Button<GUIIGHelpButton>(screen, "Action_Help", "TAP THE FIRE BUTTON TO FIRE");
+		help.tag = "Help";
+		help.screen = screen;
+		action.help = help.gameObject;
+
+		GUIIGScore score = Build.Obj("Score", screen).AddComponent<GUIIGScore>();
+		score.score = Text(score.gameObject, "Score_Label", "SCORE - 0\nX0");
+
+		GameObject heatBar = Build.Obj("HeatBar", screen);
+		heatBar.AddComponent<UIAnchor>();
+		GUIIGHeatBar bar = heatBar.AddComponent<GUIIGHeatBar>();
+		bar.sprite = Build.Sprite(heatBar, "HeatBar_Sprite", "Bar");
+		bar.stretch = bar.sprite.gameObject.AddComponent<UIStretch>();
+		bar.stretch.relativeSize = new Vector2(0.25f, 0.03f);
+		bar.label = Text(heatBar, "HeatBar_Label", "0");
+		Build.Set(bar, "min", Color.green);
+		Build.Set(bar, "mid", Color.yellow);
+		Build.Set(bar, "max", Color.red);
+
+		GUIIGHeatButton fire = Button<GUIIGHeatButton>(screen, "Fire_Button", null);
+		fire.gameObject.layer = ButtonLayer;
+		fire.bar = bar;
+		fire.OverHeatSound = Build.Sound("Overheat");
+		fire.sprite = Build.Sprite(fire.gameObject, "Fire_Icon", "FireTriggerOff").gameObject.AddComponent<GUIButtonIcon>();
+
+		foreach (Module.ModuleSlot slot in new[] { Module.ModuleSlot.RECHARGEABLESLOT1, Module.ModuleSlot.RECHARGEABLESLOT2 })
+		{
+			GUIIGRechargeableButton b = Button<GUIIGRechargeableButton>(screen, "Rechargeable_" + slot, null);
+			b.gameObject.layer = ButtonLayer;
+			b.ModuleSlot = slot;
+			b.mIcon = Build.Sprite(b.gameObject, "Rechargeable_" + slot + "_Icon", "");
+			b.mBackground = Build.Sprite(b.gameObject, "Rechargeable_" + slot + "_Fill", "Fill");
+		}
+
+		foreach (ObjectPoolCS.ModuleType type in new[] { ObjectPoolCS.ModuleType.ARMOR, ObjectPoolCS.ModuleType.SHIELD })
+		{
+			GUIIGBar b = Build.Obj(type + "_Bar", screen).AddComponent<GUIIGBar>();
+			b.ModuleType = type;
+			b.uISprite = Build.Sprite(b.gameObject, type + "_Bar_Sprite", "Bar");
+			b.uISprite.gameObject.AddComponent<UIStretch>().relativeSize = new Vector2(0.25f, 0.03f);
+			b.label = Text(b.gameObject, type + "_Bar_Label", "");
+			Build.Set(b, "mMix", Color.red);
+			Build.Set(b, "mMid", Color.yellow);
+			Build.Set(b, "mMax", Color.green);
+		}
+
+		Build.Obj("Progress", screen).AddComponent<UIProgressBar>().gameObject.AddComponent<GUIIGProgress>();
 	}
 }

@@ -18,6 +18,30 @@ public static partial class Scenes
 		ObjectPoolCS.ParticleType.SHIPEXPLOSION, ObjectPoolCS.ParticleType.SMOKE, ObjectPoolCS.ParticleType.PLASMAEFFECT,
 	};
 
+	static readonly ObjectPoolCS.PoolType[] PlayerShots =
+	{
+		ObjectPoolCS.PoolType.GATLING1, ObjectPoolCS.PoolType.GATLING2, ObjectPoolCS.PoolType.GATLING3,
+		ObjectPoolCS.PoolType.PLASMA1, ObjectPoolCS.PoolType.PLASMA2, ObjectPoolCS.PoolType.PLASMA3,
+		ObjectPoolCS.PoolType.SPREADLING1, ObjectPoolCS.PoolType.SPREADLING2, ObjectPoolCS.PoolType.SPREADLING3,
+		ObjectPoolCS.PoolType.MISSILE, ObjectPoolCS.PoolType.CLUSTERBOMB1, ObjectPoolCS.PoolType.CLUSTERBOMB2, ObjectPoolCS.PoolType.CLUSTERBOMB3,
+	};
+
+	/// <summary>A shot: it flies forward once seen, hurts what it hits and goes back to its pool off screen or on a hit.</summary>
+	static GameObject Projectile(string name, int layer, float speed, float damage)
+	{
+		GameObject shot = Engine.NewAsset(name);
+		shot.layer = layer;
+		shot.tag = "Projectile";
+		shot.AddComponent<SphereCollider>().radius = 0.5f;
+		shot.AddComponent<MeshRenderer>();
+		WeaponEffect effect = shot.AddComponent<WeaponEffect>();
+		effect.speed = speed;
+		effect.CollisionDamage = damage;
+		shot.AddComponent<CollisionReciever>();
+		shot.GetComponent<DestroyDebris>().explosion = ObjectPoolCS.ParticleType.IMPACTSPARKS;
+		return shot;
+	}
+
 	static void Pools()
 	{
 		GameObject root = Build.Obj("ObjectPoolCS");
@@ -33,6 +57,14 @@ public static partial class Scenes
 			InstancePool pool = Build.Add<InstancePool>(root, "Pool_" + type);
 			pool.objectPoolType = (ObjectPoolCS.PoolType)type;
 			pool.modulePrefab = ModulePrefab(type);
+		}
+
+		foreach (ObjectPoolCS.PoolType type in PlayerShots)
+		{
+			ObjectPoolAS pool = Build.Add<ObjectPoolAS>(root, "Pool_" + type);
+			pool.objectPoolType = type;
+			pool.mPoolSize = 10;
+			pool.mPoolObject = Projectile(type.ToString(), PlayerLayer + 1, 60f, 10f);
 		}
 
 		foreach (ObjectPoolCS.ParticleType type in ParticlePools)
@@ -68,12 +100,16 @@ public static partial class Scenes
 		playership.rends = new List<MeshRenderer>();
 		Armor armor = ship.AddComponent<Armor>();
 		armor.maxHitpoints = armor.hitpoints = 100f;
-		CapsuleCollider hull = ship.AddComponent<CapsuleCollider>();
+		GameObject hullObject = Build.Obj("Playerfighter_Hull", ship);
+		hullObject.AddComponent<MeshRenderer>();
+		hullObject.AddComponent<CollisionReciever>();
+		hullObject.GetComponent<DestroyDebris>().explosion = ObjectPoolCS.ParticleType.SHIPEXPLOSION;
+
+		CapsuleCollider hull = hullObject.AddComponent<CapsuleCollider>();
 		hull.radius = 1.5f;
 		hull.height = 4f;
 		hull.direction = 2;
 		ship.AddComponent<Rigidbody>().useGravity = false;
-
 		GameObject idle = Build.Obj("Playerfighter_Idle", ship);
 		Animation idleAnim = idle.AddComponent<Animation>();
 		idleAnim.playAutomatically = false;

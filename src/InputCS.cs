@@ -147,6 +147,14 @@ public class InputCS : MonoBehaviour, IInput
             dir.z = Input.GetAxisRaw("Vertical");
             dir.Normalize();
             BoundCheck();
+            // Then the saved control scheme steers.
+            switch (Control)
+            {
+                case ControlSettingsButton.Control.TOUCHABSOLUTE: Absolute(); break;
+                case ControlSettingsButton.Control.TOUCHRELATIVE: Relative(); break;
+                case ControlSettingsButton.Control.TILT: Tilt(); break;
+                case ControlSettingsButton.Control.JOYSTICK: Joystick(); break;
+            }
         }
     }
 

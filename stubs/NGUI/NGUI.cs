@@ -76,10 +76,10 @@ public static class NGUITools
 		go.layer = parent.layer;
 		return go;
 	}
-	/// <summary>The first active camera whose object is on the layer.</summary>
+	/// <summary>The first active camera that draws the layer.</summary>
 	public static Camera FindCameraForLayer(int layer)
 	{
-		return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => c.gameObject.layer == layer);
+		return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().FirstOrDefault(c => (c.cullingMask & (1 << layer)) != 0);
 	}
 }
 

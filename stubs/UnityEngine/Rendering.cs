@@ -13,6 +13,7 @@ namespace UnityEngine
 		[SerializeField] bool mOrthographic;
 		[SerializeField] float mOrthographicSize = 5f;
 		[SerializeField] Rect mRect = new Rect(0, 0, 1, 1);
+		[SerializeField] int mCullingMask = -1;
 
 		/// <summary>The enabled camera tagged MainCamera.</summary>
 		public static Camera main
@@ -29,6 +30,8 @@ namespace UnityEngine
 		public bool orthographic { get { return mOrthographic; } set { mOrthographic = value; } }
 		public float orthographicSize { get { return mOrthographicSize; } set { mOrthographicSize = value; } }
 		public Rect rect { get { return mRect; } set { mRect = value; } }
+		/// <summary>The layers the camera draws.</summary>
+		public int cullingMask { get { return mCullingMask; } set { mCullingMask = value; } }
 		public float aspect { get { return Screen.width * mRect.width / (Screen.height * mRect.height); } }
 
 		Vector3 ToLocal(Vector3 p) { return Quaternion.Inverse(transform.rotation) * (p - transform.position); }
