@@ -17,12 +17,12 @@ public class AchievementTests : Play
 	[Fact]
 	public void APartlyEarnedAchievementShowsItsEarnedTiersWithCappedCounters()
 	{
-		Run("Menu", "wait 1");
-		SaveGame save = Object.FindObjectOfType<XMLAS>().SaveGame;
-		AchievementXML shot = save.Achievements.Single(a => a.achievement == GUIAchievementInfoCS.Achievement.SHOT);
-		shot.Value = 30;
-		shot.unlocked[0] = shot.unlocked[1] = true;
-		XMLCS.SaveFile(save);
+		Prepare(save =>
+		{
+			AchievementXML shot = save.Achievements.Single(a => a.achievement == GUIAchievementInfoCS.Achievement.SHOT);
+			shot.Value = 30;
+			shot.unlocked[0] = shot.unlocked[1] = true;
+		});
 
 		string output = Run("Menu", "wait 2", "click Menu_Achievements", "wait 2", "show", "click Achievement_SHOT", "wait 2", "show");
 		Assert.Contains("sprite Achievement_SHOT_Unlocked SHOT1\n", output);

@@ -7,12 +7,12 @@ public class BayTests : Play
 	/// <summary>A save with upgrade points, both bay helps seen and more modules available.</summary>
 	static void Prepare(int points, params ObjectPoolCS.ModuleType[] available)
 	{
-		Run("Menu", "wait 1");
-		SaveGame save = Object.FindObjectOfType<XMLAS>().SaveGame;
-		save.UpgradePoints = points;
-		save.Help.bay1Help = save.Help.bay2Help = true;
-		foreach (ModuleXML m in save.Modules.Where(m => available.Contains(m.ModuleType))) m.IsAvailable = true;
-		XMLCS.SaveFile(save);
+		Prepare(save =>
+		{
+			save.UpgradePoints = points;
+			save.Help.bay1Help = save.Help.bay2Help = true;
+			foreach (ModuleXML m in save.Modules.Where(m => available.Contains(m.ModuleType))) m.IsAvailable = true;
+		});
 	}
 
 	static ModuleXML Saved(ObjectPoolCS.ModuleType type)

@@ -21,14 +21,14 @@ public class MissionListTests : Play
 	[Fact]
 	public void AnOpenMissionShowsItsSavedHighscoreAndMedals()
 	{
-		Run("Menu", "wait 1");
-		SaveGame save = Object.FindObjectOfType<XMLAS>().SaveGame;
-		LevelXML level = save.Levels.Single(l => l.mission == Missions.Mission.MISSION3);
-		level.unlocked = true;
-		level.highscoreHard = new HighscoreXML("Ace", 4200);
-		level.killsHardCompleted[0] = level.killsHardCompleted[1] = true;
-		level.missionHardCompleted[2] = true;
-		XMLCS.SaveFile(save);
+		Prepare(save =>
+		{
+			LevelXML level = save.Levels.Single(l => l.mission == Missions.Mission.MISSION3);
+			level.unlocked = true;
+			level.highscoreHard = new HighscoreXML("Ace", 4200);
+			level.killsHardCompleted[0] = level.killsHardCompleted[1] = true;
+			level.missionHardCompleted[2] = true;
+		});
 
 		string output = Run("Menu", Lines(Open, "click Mission3_Button", "wait 2", "show"));
 		Assert.Contains("label Mission_Name \"START MISSION 3\"", output);
