@@ -129,13 +129,16 @@ public class Commands
 		Input.AddTouch(new UnityEngine.Touch { fingerId = finger, position = p, deltaPosition = delta, phase = ph });
 	}
 
+	/// <summary>SendMessage as a web page calls into the player: a number is sent as a number, anything else as a string.</summary>
 	static void Send(string[] a)
 	{
 		GameObject go = Named(a[1]).FirstOrDefault();
 		if (go == null) { Print("no active object " + a[1]); return; }
-		string arg = a.Length > 3 ? string.Join(" ", a.Skip(3)).Trim('"') : null;
+		string arg = a.Length > 3 ? string.Join(" ", a.Skip(3)) : null;
+		float number;
 		if (arg == null) go.SendMessage(a[2]);
-		else go.SendMessage(a[2], arg);
+		else if (!arg.StartsWith("\"") && float.TryParse(arg, NumberStyles.Float, Inv, out number)) go.SendMessage(a[2], number);
+		else go.SendMessage(a[2], arg.Trim('"'));
 	}
 
 	public static void Show()
@@ -167,6 +170,8 @@ public class Commands
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 					if (Simple(f.FieldType)) parts.Add(f.Name + "=" + Value(f.GetValue(c)));
+					else if (f.GetValue(c) is System.Collections.IDictionary)
+						parts.Add(f.Name + "={" + string.Join(", ", Entries((System.Collections.IDictionary)f.GetValue(c))) + "}");
 				foreach (PropertyInfo p in t.GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 					if (Simple(p.PropertyType) && p.GetIndexParameters().Length == 0 && p.GetGetMethod() != null)
 					{
@@ -177,6 +182,11 @@ public class Commands
 			}
 			Print("  " + c.GetType().Name + " " + string.Join(" ", parts));
 		}
+	}
+
+	static IEnumerable<string> Entries(System.Collections.IDictionary d)
+	{
+		foreach (System.Collections.DictionaryEntry e in d) yield return e.Key + ":" + Value(e.Value);
 	}
 
 	static bool Simple(Type t)

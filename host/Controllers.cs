@@ -116,14 +116,26 @@ public static partial class Scenes
 		audio.MusicClips = new[] { Build.Sound("Track1", 30f), Build.Sound("Track2", 30f) };
 	}
 
-	/// <summary>The ship's clips; the intro carries the event that anchors the ship to the camera.</summary>
+	static List<AnimationClip> sShipClips;
+
+	/// <summary>
+	/// The clips every ship gets from the VariableContainer: the player's (the intro carries the
+	/// event that anchors the ship to the camera) and the level's flight paths.
+	/// </summary>
 	static List<AnimationClip> ShipClips()
 	{
-		return new List<AnimationClip>
+		return sShipClips = new List<AnimationClip>
 		{
 			Build.Clip("PlayerfighterStartMission", 2f),
 			Build.Event(Build.Clip("PlayerfighterIntro", 3f), 3f, "AnchorToCamera"),
+			Build.Clip("HawkAttack", 4f), Build.Clip("HawkIdle", 2f, WrapMode.Loop),
+			Build.Clip("FrachterPass", 6f), Build.Clip("BumperArrive", 3f), Build.Clip("BumperIdle", 2f, WrapMode.Loop),
 		};
+	}
+
+	static AnimationClip ShipClip(string name)
+	{
+		return sShipClips.Single(c => c.name == name);
 	}
 
 	/// <summary>GUICS with the fade, the loading screen, the achievement pop-up and the in-game text.</summary>

@@ -39,7 +39,7 @@ public static partial class Scenes
 		cameraObject.AddComponent<Camera>().cullingMask = ~(1 << GuiLayer);
 		GameObject container = Build.Obj("PlayerContainer", rotation);
 		container.tag = "PlayerContainer";
-		GameObject playerInput = Build.Obj("PlayerInput", container);
+		GameObject playerInput = Build.At(Build.Obj("PlayerInput", container), 0, 0, -20);
 		GameObject anchor = Build.Obj("CameraContainer(ObjectAnchor)", playerInput);
 		InputCS input = playerInput.AddComponent<InputCS>();
 		input.model = anchor.transform;
@@ -54,14 +54,17 @@ public static partial class Scenes
 		gc.orthographic = true;
 		gc.orthographicSize = 1;
 		gc.cullingMask = 1 << GuiLayer;
-		Build.At(Build.Obj("EndPoint"), 0, 0, 1000).tag = "EndPoint";
+		Build.At(Build.Obj("EndPoint"), 0, 0, 570).tag = "EndPoint";
+		Build.Obj("FireAndForgetCS").AddComponent<FireAndForgetCS>();
 		Build.Obj("Joystick").AddComponent<Joystick>();
 
-		GameController game = Build.Obj("GameController").AddComponent<GameController>();
+		GameController game = Build.At(Build.Obj("GameController"), 0, 0, -20).AddComponent<GameController>();
 		GameObject fireworks = Engine.NewAsset("Fireworks");
 		game.fireworksPrefab = fireworks.AddComponent<ParticleSystem>();
 
-		Build.Obj("LevelStructure").AddComponent<CheckLevelStructure>();
+		GameObject level = Build.Obj("LevelStructure");
+		level.AddComponent<CheckLevelStructure>();
+		Level(level);
 
 		GameObject gui = Gui();
 		gui.AddComponent<GUIStateButtonReciever>();
@@ -72,6 +75,7 @@ public static partial class Scenes
 		start.cameraTargetPosition = intro.transform;
 		Screen<GUIIGNone>(gui, GUICS.GUIState.NONE);
 		Action(gui);
+		EndScreens(gui);
 		GameObject pause = Screen<GUIIGPause>(gui, GUICS.GUIState.PAUSE).gameObject;
 		Text(pause, "Pause_Title", "PAUSE");
 		StateButton(pause, "Pause_Resume", "RESUME", GUICS.GUIState.ACTION);
@@ -133,5 +137,70 @@ public static partial class Scenes
 		}
 
 		Build.Obj("Progress", screen).AddComponent<UIProgressBar>().gameObject.AddComponent<GUIIGProgress>();
+	}
+
+	/// <summary>DEATH (the last mission has the lite defeat screen), VICTORY, RATING and CREDITS.</summary>
+	static void EndScreens(GameObject gui)
+	{
+		GameObject death;
+		if (Application.loadedLevel == 10)
+		{
+			GUIIGDefeatLite lite = Screen<GUIIGDefeatLite>(gui, GUICS.GUIState.DEATH);
+			death = lite.gameObject;
+			lite.sounds = new List<AudioClip>();
+			GameObject newScore = Build.Obj("NewHighscore", death);
+			lite.newHighscore = newScore.AddComponent<GUIIGNewHighscore>();
+			lite.newHighscore.oldHighscoreName = Build.Label(newScore, "NewHighscore_OldName", "");
+			lite.newHighscore.oldHighscore = Build.Label(newScore, "NewHighscore_Old", "");
+			lite.newHighscore.newHighscore = Build.Label(newScore, "NewHighscore_New", "");
+			lite.newHighscore.inputLabel = Build.Label(newScore, "NewHighscore_Input", "");
+			GameObject noScore = Build.Obj("NoHighscore", death);
+			lite.noHighscore = noScore.AddComponent<GUIIGNoHighscore>();
+			lite.noHighscore.currentScore = Build.Label(noScore, "NoHighscore_Score", "");
+			lite.noHighscore.currentScoreName = Build.Label(noScore, "NoHighscore_ScoreName", "");
+			lite.noHighscore.highScore = Build.Label(noScore, "NoHighscore_Highscore", "");
+			lite.noHighscore.highscoreName = Build.Label(noScore, "NoHighscore_HighscoreName", "");
+		}
+		else
+		{
+			GUIIGDefeat defeat = Screen<GUIIGDefeat>(gui, GUICS.GUIState.DEATH);
+			death = defeat.gameObject;
+			defeat.sounds = new List<AudioClip> { Build.Sound("Defeat") };
+		}
+		Text(death, "Death_Title", "MISSION FAILED");
+		Button<GUIIGRestartLevelButton>(death, "Death_Restart", "RESTART");
+		Button<GUIIGMainMenuButton>(death, "Death_Menu", "MENU");
+
+		GUIIGVictory victory = Screen<GUIIGVictory>(gui, GUICS.GUIState.VICTORY);
+		GameObject screen = victory.gameObject;
+		victory.flags = Enumerable.Range(0, 3).Select(i => Build.At(Build.Obj("Victory_Flag" + i, screen), i, 1, 0)).ToArray();
+		victory.score = Build.Label(screen, "Victory_Score", "");
+		victory.enemyKillsPercent = Build.Label(screen, "Victory_KillsPercent", "");
+		victory.bonusKillsPercent = Build.Label(screen, "Victory_BonusPercent", "");
+		victory.newModule = Build.Label(screen, "Victory_NewModule", "");
+		victory.enemyKillsMedal = Build.Sprite(screen, "Victory_KillsMedal", "");
+		victory.bossKillMedal = Build.Sprite(screen, "Victory_BossMedal", "");
+		victory.bonusKillMedal = Build.Sprite(screen, "Victory_BonusMedal", "");
+		victory.enemyKillsCoin = Build.Sprite(screen, "Victory_KillsCoin", "Coin");
+		victory.bossKillCoin = Build.Sprite(screen, "Victory_BossCoin", "Coin");
+		victory.bonusKillsCoin = Build.Sprite(screen, "Victory_BonusCoin", "Coin");
+		victory.module1 = Build.Sprite(screen, "Victory_Module", "");
+		victory.MedalScale = Build.Sound("Medal");
+		victory.CoinSound = Build.Sound("Coin");
+		victory.FlagSound = Build.Sound("Flag");
+		Button<GUIIGMainMenuButton>(screen, "Victory_Menu", "MENU");
+		StateButton(screen, "Victory_Rate", "RATE US", GUICS.GUIState.RATING);
+
+		GameObject rating = Screen<GUIIGNone>(gui, GUICS.GUIState.RATING).gameObject;
+		Text(rating, "Rating_Title", "DO YOU LIKE THE GAME?");
+		GUIIGRateYesButton yes = Button<GUIIGRateYesButton>(rating, "Rating_Yes", "YES");
+		yes.state = GUICS.GUIState.VICTORY;
+		yes.url = "https://www.example.com/rate";
+		Button<GUIIGRateNoButton>(rating, "Rating_No", "NO").state = GUICS.GUIState.VICTORY;
+
+		GameObject credits = Screen<GUIIGNone>(gui, GUICS.GUIState.CREDITS).gameObject;
+		Text(credits, "Credits_Title", "CREDITS");
+		Text(credits, "Credits_Text", "Made by the team.");
+		Button<GUIIGMainMenuButton>(credits, "Credits_Menu", "MENU");
 	}
 }

@@ -67,6 +67,8 @@ public static partial class Scenes
 			pool.mPoolObject = Projectile(type.ToString(), PlayerLayer + 1, 60f, 10f);
 		}
 
+		if (Application.loadedLevelName != "Menu") LevelPools(root);
+
 		foreach (ObjectPoolCS.ParticleType type in ParticlePools)
 		{
 			GameObject pool = Build.Obj("Pool_" + type, root);
@@ -110,6 +112,7 @@ public static partial class Scenes
 		hull.height = 4f;
 		hull.direction = 2;
 		ship.AddComponent<Rigidbody>().useGravity = false;
+		ship.AddComponent<FireAndForgetTargetAS>();
 		GameObject idle = Build.Obj("Playerfighter_Idle", ship);
 		Animation idleAnim = idle.AddComponent<Animation>();
 		idleAnim.playAutomatically = false;
