@@ -79,4 +79,23 @@ public class MissionSceneTests : Play
 		Assert.Contains("sound Ready", output);
 		Assert.Equal(1f, GameObject.Find("Rechargeable_RECHARGEABLESLOT1_Fill").GetComponent<UISprite>().fillAmount);
 	}
+
+	[Fact]
+	public void TheShieldTakesHitsBeforeTheArmorAndAShownHitVibratesWhenVibrationIsOn()
+	{
+		Prepare(save => { save.Help.ingameHelp = true; save.Vibration = true; Equip(save, ObjectPoolCS.ModuleType.SHIELD, Module.ModuleSlot.SUPPORTSLOT1); });
+		string output = Run("Mission1", Then("send Playerfighter(Clone) ShowImpact 12", "show"));
+		Assert.Contains("vibrate", output);
+		Assert.Contains("sound Impact", output);
+		Assert.Equal(100f, Object.FindObjectOfType<PlayershipCS>().armor.hitpoints);
+		Assert.Equal(18f, Object.FindObjectOfType<Shield>().hitpoints, 0);
+	}
+
+	[Fact]
+	public void TheArmorUpgradeRaisesTheArmor()
+	{
+		Prepare(save => { save.Help.ingameHelp = true; Equip(save, ObjectPoolCS.ModuleType.ARMOR, Module.ModuleSlot.SUPPORTSLOT1); });
+		string output = Run("Mission1", Then("show"));
+		Assert.Contains("label ARMOR_Bar_Label \"150\"", output);
+	}
 }
