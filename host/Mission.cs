@@ -194,9 +194,9 @@ public static partial class Scenes
 		GameObject rating = Screen<GUIIGNone>(gui, GUICS.GUIState.RATING).gameObject;
 		Text(rating, "Rating_Title", "DO YOU LIKE THE GAME?");
 		GUIIGRateYesButton yes = Button<GUIIGRateYesButton>(rating, "Rating_Yes", "YES");
-		yes.state = GUICS.GUIState.VICTORY;
+		yes.state = GUICS.GUIState.CREDITS;
 		yes.url = "https://www.example.com/rate";
-		Button<GUIIGRateNoButton>(rating, "Rating_No", "NO").state = GUICS.GUIState.VICTORY;
+		Button<GUIIGRateNoButton>(rating, "Rating_No", "NO").state = GUICS.GUIState.CREDITS;
 
 		GameObject credits = Screen<GUIIGNone>(gui, GUICS.GUIState.CREDITS).gameObject;
 		Text(credits, "Credits_Title", "CREDITS");

@@ -122,6 +122,18 @@ public class GUICS:MonoBehaviour,IUpdate{
 			ProcessBackButton();
 		}
 	}
+
+	/// <summary>
+	/// The update controller updates nothing while paused, so the back key that leaves PAUSE is
+	/// read here.
+	/// </summary>
+	void Update()
+	{
+		if(GUIIGPause.Pause && Input.GetKeyDown(KeyCode.Escape))
+		{
+			ProcessBackButton();
+		}
+	}
 	
 	/// <summary>
 	/// Back-key map between screens; DEATH, INTRO, VICTORY and unlisted states ignore the key.

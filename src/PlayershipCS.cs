@@ -196,4 +196,11 @@ public void WeaponsClear(bool clear) {
 	/// </summary>
 	protected override void IsInvisible () {
 	}
+
+	/// <summary>
+	/// Left empty too: whoever spawns the ship activates it, and coming into view again after a
+	/// respawn must not undo the respawn's invulnerability.
+	/// </summary>
+	protected override void IsVisible () {
+	}
 }
