@@ -185,6 +185,7 @@ public static partial class Scenes
 		victory.bossKillCoin = Build.Sprite(screen, "Victory_BossCoin", "Coin");
 		victory.bonusKillsCoin = Build.Sprite(screen, "Victory_BonusCoin", "Coin");
 		victory.module1 = Build.Sprite(screen, "Victory_Module", "");
+		victory.mod1 = ObjectPoolCS.ModuleType.GATLING;
 		victory.MedalScale = Build.Sound("Medal");
 		victory.CoinSound = Build.Sound("Coin");
 		victory.FlagSound = Build.Sound("Flag");

@@ -112,4 +112,31 @@ public class EndTests : Play
 		Assert.DoesNotContain("error", output);
 		Assert.DoesNotContain("exception", output);
 	}
+
+	[Fact]
+	public void TheLastMissionsVictoryFiresFireworksAndThenShowsTheCredits()
+	{
+		Prepare(HelpSeen);
+		string output = Run("Mission10", LevelTests.Walkthrough().Concat(new[] { "wait 5", "show" }).ToArray());
+		Assert.Contains("state VICTORY", output);
+		Assert.DoesNotContain("Victory_NewModule", output);
+		Assert.Contains("state CREDITS", Run(null, "wait 10", "show"));
+		Assert.True(GameObject.Find("Fireworks(Clone)").GetComponent<ParticleSystem>().isPlaying);
+	}
+
+	[Fact]
+	public void TheLiteDefeatScreenShowsTheRunsScoreBesideTheSavedHighscore()
+	{
+		Prepare(save => { HelpSeen(save); save.Levels.Single(l => l.mission == Missions.Mission.MISSION10).highscoreEasy = new HighscoreXML("Ace", 900); });
+		Run("Mission10", Begin);
+		string output = "";
+		for (int i = 0; i < 4; i++) { DestroyShip(); output += Run(null, "wait 3"); }
+		output += Run(null, "show");
+		Assert.Contains("state DEATH", output);
+		Assert.Contains("label NoHighscore_ScoreName \"SCORE\"", output);
+		Assert.Contains("label NoHighscore_Score \"0\"", output);
+		Assert.Contains("label NoHighscore_HighscoreName \"Ace\"", output);
+		Assert.Contains("label NoHighscore_Highscore \"900\"", output);
+		Assert.DoesNotContain("NewHighscore_", output);
+	}
 }
