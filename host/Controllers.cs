@@ -155,6 +155,11 @@ public static partial class Scenes
 		colors.buttonSelected = Color.yellow;
 		GUICS gui = root.AddComponent<GUICS>();
 		gui.audioClip = Build.Sound("MissionStart");
+		GameObject floatingText = Engine.NewAsset("FloatingText");
+		floatingText.layer = 8;
+		floatingText.AddComponent<UILabel>();
+		floatingText.AddComponent<GUIFloatingText>();
+		gui.floatingTextPrefab = floatingText;
 
 		GameObject fade = Build.Obj("Fade", root);
 		Build.Box(fade);
