@@ -22,8 +22,8 @@ public static partial class Scenes
 		Pool(root, ObjectPoolCS.PoolType.HAWK, Fighter(), 8);
 		Pool(root, ObjectPoolCS.PoolType.FRACHTER, Freighter(), 1);
 		Pool(root, ObjectPoolCS.PoolType.BUMPER, Zeppelin(), 1);
-		Pool(root, ObjectPoolCS.PoolType.CONTAINER_BLAU, Cargo("ContainerBlau"), 4);
-		Pool(root, ObjectPoolCS.PoolType.CONTAINER_BRAUN, Cargo("ContainerBraun"), 4);
+		Pool(root, ObjectPoolCS.PoolType.CONTAINER_BLAU, Cargo(ObjectPoolCS.PoolType.CONTAINER_BLAU), 4);
+		Pool(root, ObjectPoolCS.PoolType.CONTAINER_BRAUN, Cargo(ObjectPoolCS.PoolType.CONTAINER_BRAUN), 4);
 		Pool(root, ObjectPoolCS.PoolType.ENEMYPROJECTILE1, Projectile("EnemyProjectile", EnemyShotLayer, 30f, 2f), 20);
 		Pool(root, ObjectPoolCS.PoolType.COLLECTABLE_HEALING, PickUp(Collectable.CollectableType.HEALING), 2);
 		Pool(root, ObjectPoolCS.PoolType.COLLECTABLE_COOLING, PickUp(Collectable.CollectableType.COOLING), 2);
@@ -68,21 +68,34 @@ public static partial class Scenes
 		barrel.projectileSlots = new List<ObjectPoolCS.ProjectileType> { ObjectPoolCS.ProjectileType.ENEMYPROJECTILE1 };
 	}
 
+	/// <summary>What the level's targets share: armor and the statistic they count in.</summary>
+	static void Target(GameObject go, ObjectPoolCS.PoolType type, float hitpoints, int score, bool bonus)
+	{
+		Armor armor = go.GetComponent<Armor>() ?? go.AddComponent<Armor>();
+		armor.maxHitpoints = armor.hitpoints = hitpoints;
+		StatisticSender statistic = go.GetComponent<StatisticSender>() ?? go.AddComponent<StatisticSender>();
+		statistic.poolType = type;
+		statistic.enemy = !bonus;
+		statistic.bonusTarget = bonus;
+		statistic.score = score;
+	}
+
+	/// <summary>An enemy ship prefab that plays the flight clips it is ordered to and fires at the player.</summary>
+	static GameObject EnemyShip(string name, ObjectPoolCS.PoolType type, float hitpoints, int score, float radius, float interval)
+	{
+		GameObject ship = Engine.NewAsset(name);
+		ship.layer = EnemyLayer;
+		ship.AddComponent<Warship>().animationSpeed = 1f;
+		Target(ship, type, hitpoints, score, false);
+		Hull(ship, name + "_Hull", radius, ObjectPoolCS.ParticleType.SHIPEXPLOSION);
+		Gun(ship, ship, interval);
+		return ship;
+	}
+
 	static GameObject Fighter()
 	{
-		GameObject ship = Engine.NewAsset("Hawk");
-		ship.layer = EnemyLayer;
-		Warship warship = ship.AddComponent<Warship>();
-		warship.animationSpeed = 1f;
-		Armor armor = ship.GetComponent<Armor>();
-		armor.maxHitpoints = armor.hitpoints = 20f;
-		StatisticSender statistic = ship.GetComponent<StatisticSender>();
-		statistic.poolType = ObjectPoolCS.PoolType.HAWK;
-		statistic.enemy = true;
-		statistic.score = 100;
+		GameObject ship = EnemyShip("Hawk", ObjectPoolCS.PoolType.HAWK, 20f, 100, 2f, 4f);
 		ship.AddComponent<DropCollectable>();
-		Hull(ship, "Hawk_Hull", 2f, ObjectPoolCS.ParticleType.SHIPEXPLOSION);
-		Gun(ship, ship, 4f);
 		return ship;
 	}
 
@@ -104,37 +117,25 @@ public static partial class Scenes
 		return ship;
 	}
 
-	/// <summary>A cargo container: a bonus target that drops nothing.</summary>
-	static GameObject Cargo(string name)
+	/// <summary>A bonus target: seen, it counts; shot, it scores.</summary>
+	static GameObject BonusTarget(GameObject go, ObjectPoolCS.PoolType type, float hitpoints, int score)
 	{
-		GameObject cargo = Engine.NewAsset(name);
-		cargo.layer = BonusLayer;
-		cargo.AddComponent<ComponentContainer>();
-		Armor armor = cargo.AddComponent<Armor>();
-		armor.maxHitpoints = armor.hitpoints = 10f;
-		StatisticSender statistic = cargo.AddComponent<StatisticSender>();
-		statistic.poolType = (ObjectPoolCS.PoolType)Enum.Parse(typeof(ObjectPoolCS.PoolType), name == "ContainerBlau" ? "CONTAINER_BLAU" : "CONTAINER_BRAUN");
-		statistic.bonusTarget = true;
-		statistic.score = 50;
-		Hull(cargo, name + "_Hull", 2f, ObjectPoolCS.ParticleType.SMALLEXPLOSION);
-		return cargo;
+		go.layer = BonusLayer;
+		go.AddComponent<ComponentContainer>();
+		Target(go, type, hitpoints, score, true);
+		Hull(go, go.name + "_Hull", 2f, ObjectPoolCS.ParticleType.SMALLEXPLOSION);
+		return go;
+	}
+
+	static GameObject Cargo(ObjectPoolCS.PoolType type)
+	{
+		return BonusTarget(Engine.NewAsset(type.ToString()), type, 10f, 50);
 	}
 
 	static GameObject Zeppelin()
 	{
-		GameObject ship = Engine.NewAsset("Bumper");
-		ship.layer = EnemyLayer;
-		Warship warship = ship.AddComponent<Warship>();
-		warship.animationSpeed = 1f;
-		Armor armor = ship.GetComponent<Armor>();
-		armor.maxHitpoints = armor.hitpoints = 60f;
-		StatisticSender statistic = ship.GetComponent<StatisticSender>();
-		statistic.poolType = ObjectPoolCS.PoolType.BUMPER;
-		statistic.enemy = true;
-		statistic.score = 500;
+		GameObject ship = EnemyShip("Bumper", ObjectPoolCS.PoolType.BUMPER, 60f, 500, 4f, 2.5f);
 		ship.AddComponent<Zeppelin>();
-		Hull(ship, "Bumper_Hull", 4f, ObjectPoolCS.ParticleType.SHIPEXPLOSION);
-		Gun(ship, ship, 2.5f);
 		return ship;
 	}
 
@@ -194,15 +195,7 @@ public static partial class Scenes
 		freighter.mClip = ShipClip("FrachterPass");
 
 		GameObject bonusContainer = Container(level, "Container_Bonus", 460f);
-		GameObject bonus = Build.At(Build.Obj("BonusTarget", bonusContainer), 20, 0, 0);
-		bonus.layer = BonusLayer;
-		bonus.AddComponent<ComponentContainer>();
-		Armor bonusArmor = bonus.AddComponent<Armor>();
-		bonusArmor.maxHitpoints = bonusArmor.hitpoints = 20f;
-		StatisticSender bonusStatistic = bonus.AddComponent<StatisticSender>();
-		bonusStatistic.bonusTarget = true;
-		bonusStatistic.score = 400;
-		Hull(bonus, "BonusTarget_Hull", 3f, ObjectPoolCS.ParticleType.SMALLEXPLOSION);
+		BonusTarget(Build.At(Build.Obj("BonusTarget", bonusContainer), 20, 0, 0), ObjectPoolCS.PoolType.NONE, 20f, 400);
 
 		GameObject zeppelinContainer = Container(level, "Container_Zeppelin", 500f);
 		CameraEvent(zeppelinContainer, "Camera_Stop", CameraController.Mode.STOP);
@@ -245,12 +238,7 @@ public static partial class Scenes
 	{
 		GameObject go = turret.gameObject;
 		go.layer = EnemyLayer;
-		Armor armor = go.AddComponent<Armor>();
-		armor.maxHitpoints = armor.hitpoints = hitpoints;
-		StatisticSender statistic = go.GetComponent<StatisticSender>();
-		statistic.poolType = type;
-		statistic.enemy = true;
-		statistic.score = score;
+		Target(go, type, hitpoints, score, false);
 		RotateAS rotate = go.GetComponent<RotateAS>();
 		rotate.mRotationMode = RotateAS.RotationMode.SEEK;
 		rotate.targetType = FireAndForgetCS.TargetType.PLAYER;

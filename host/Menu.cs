@@ -208,6 +208,16 @@ public static partial class Scenes
 			: slot <= Module.ModuleSlot.RECHARGEABLESLOT2 ? Module.ModuleCategory.RECHARGEABLE : Module.ModuleCategory.SUPPORT;
 	}
 
+	/// <summary>A module's tile prefab: tappable, with the module's name label and icon.</summary>
+	static GameObject ModuleTile(string name, string prefix)
+	{
+		GameObject tile = Engine.NewAsset(name);
+		Build.Box(tile);
+		Build.Label(tile, prefix + "_Label", "");
+		Build.Sprite(tile, prefix + "_Icon", "").gameObject.AddComponent<GUIButtonIcon>();
+		return tile;
+	}
+
 	static void BayScreens(GameObject gui, GameObject fighter)
 	{
 		var categories = (Module.ModuleCategory[])Enum.GetValues(typeof(Module.ModuleCategory));
@@ -218,10 +228,7 @@ public static partial class Scenes
 		help1.tag = "Help";
 		help1.screen = equip;
 
-		GameObject module = Engine.NewAsset("DragNDropModule");
-		Build.Box(module);
-		Build.Label(module, "DND_Label", "");
-		Build.Sprite(module, "DND_Icon", "").gameObject.AddComponent<GUIButtonIcon>();
+		GameObject module = ModuleTile("DragNDropModule", "DND");
 		DragNDropModule dnd = module.AddComponent<DragNDropModule>();
 		dnd.mBackground = Build.Sprite(module, "DND_Background", "ModuleBackground");
 		dnd.audioClip = Build.Sound("Equip");
@@ -262,10 +269,7 @@ public static partial class Scenes
 		help2.screen = upgrades;
 		Build.Sprite(upgrades, "Bay2_Background", "Background").gameObject.AddComponent<GUIIMBay2Background>();
 
-		GameObject moduleButton = Engine.NewAsset("GUIIMBayModuleButton");
-		Build.Box(moduleButton);
-		Build.Label(moduleButton, "Upgrade_Label", "");
-		Build.Sprite(moduleButton, "Upgrade_Icon", "").gameObject.AddComponent<GUIButtonIcon>();
+		GameObject moduleButton = ModuleTile("GUIIMBayModuleButton", "Upgrade");
 		GUIIMBayModuleButton mb = moduleButton.AddComponent<GUIIMBayModuleButton>();
 		mb.mBackground = Build.Sprite(moduleButton, "Upgrade_Background", "ModuleBackground");
 		mb.equiped = Build.Sprite(moduleButton, "Upgrade_Equipped", "Equipped");
