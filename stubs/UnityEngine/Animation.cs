@@ -16,8 +16,6 @@ namespace UnityEngine
 		public string functionName;
 		public float time;
 		public string stringParameter;
-		public float floatParameter;
-		public int intParameter;
 		public Object objectReferenceParameter;
 	}
 
@@ -44,7 +42,6 @@ namespace UnityEngine
 		public bool enabled { get { return mPlaying; } set { mPlaying = value; } }
 		public float length { get { return mClip.length; } }
 		public WrapMode wrapMode { get; set; }
-		public float normalizedTime { get { return length > 0 ? time / length : 1; } set { time = value * length; } }
 	}
 
 	public class Animation : Behaviour, IEnumerable
@@ -90,7 +87,6 @@ namespace UnityEngine
 		}
 		public AnimationState this[string name] { get { return States.FirstOrDefault(s => s.name == name); } }
 		public IEnumerator GetEnumerator() { return States.ToList().GetEnumerator(); }
-		public int GetClipCount() { return States.Count; }
 
 		public bool isPlaying { get { return States.Any(s => s.mPlaying); } }
 		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.mPlaying; }

@@ -17,10 +17,8 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		[SerializeField] bool mUseGravity = true;
-		[SerializeField] bool mIsKinematic;
 		[SerializeField] RigidbodyConstraints mConstraints;
 		public bool useGravity { get { return mUseGravity; } set { mUseGravity = value; } }
-		public bool isKinematic { get { return mIsKinematic; } set { mIsKinematic = value; } }
 		public RigidbodyConstraints constraints { get { return mConstraints; } set { mConstraints = value; } }
 		public Vector3 velocity { get; set; }
 		public void AddExplosionForce(float force, Vector3 position, float radius) { }

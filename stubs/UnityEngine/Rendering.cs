@@ -24,9 +24,6 @@ namespace UnityEngine
 					.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 			}
 		}
-		public float fieldOfView { get { return mFieldOfView; } set { mFieldOfView = value; } }
-		public float nearClipPlane { get { return mNear; } set { mNear = value; } }
-		public float farClipPlane { get { return mFar; } set { mFar = value; } }
 		public bool orthographic { get { return mOrthographic; } set { mOrthographic = value; } }
 		public float orthographicSize { get { return mOrthographicSize; } set { mOrthographicSize = value; } }
 		public Rect rect { get { return mRect; } set { mRect = value; } }
@@ -110,7 +107,6 @@ namespace UnityEngine
 			get { return mMaterials.Length > 0 ? mMaterials[0] : null; }
 			set { if (mMaterials.Length == 0) mMaterials = new Material[1]; mMaterials[0] = value; }
 		}
-		public Material[] sharedMaterials { get { return mMaterials; } set { mMaterials = value; } }
 		/// <summary>The renderer's own copies of its materials, made on first use as Unity does.</summary>
 		public Material material
 		{

@@ -66,13 +66,12 @@ namespace UnityEngine
 		static readonly bool[] sMouse = new bool[3], sMouseDown = new bool[3], sMouseUp = new bool[3];
 		static readonly List<Touch> sTouches = new List<Touch>();
 		public static Vector3 acceleration { get; set; }
-		public static Vector3 mousePosition { get; set; }
 
 		internal static void Reset()
 		{
 			sKeysDown.Clear(); sAxes.Clear(); sTouches.Clear();
 			for (int i = 0; i < 3; i++) sMouse[i] = sMouseDown[i] = sMouseUp[i] = false;
-			acceleration = Vector3.zero; mousePosition = Vector3.zero;
+			acceleration = Vector3.zero;
 		}
 		internal static void EndFrame()
 		{
@@ -98,12 +97,10 @@ namespace UnityEngine
 			return v;
 		}
 		public static float GetAxisRaw(string name) { return GetAxis(name); }
-		public static bool GetMouseButton(int button) { return sMouse[button]; }
 		public static bool GetMouseButtonDown(int button) { return sMouseDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return sMouseUp[button]; }
 		public static int touchCount { get { return sTouches.Count; } }
 		public static Touch GetTouch(int index) { return sTouches[index]; }
-		public static Touch[] touches { get { return sTouches.ToArray(); } }
 	}
 
 	public static class Application
@@ -171,7 +168,7 @@ namespace UnityEngine
 		public static void LogError(object message) { Engine.Print("error " + message); }
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Screen
 	{
