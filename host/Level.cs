@@ -185,7 +185,7 @@ public static partial class Scenes
 		}
 
 		GameObject turretContainer = Container(level, "Container_Turret", 380f);
-		Turret turret = Build.At(Build.Obj("Turret", turretContainer), 20, 0, 0).AddComponent<Turret>();
+		Turret turret = Build.At(Build.Obj("Turret", turretContainer), 20, 0, 5).AddComponent<Turret>();
 		EnemyTurret(turret, ObjectPoolCS.PoolType.ROCKET_TURRET, 30f, 300);
 
 		GameObject freighterContainer = Container(level, "Container_Freighter", 430f);
