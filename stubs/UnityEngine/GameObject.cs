@@ -202,6 +202,5 @@ namespace UnityEngine
 				Engine.EnabledChanged(this);
 			}
 		}
-		internal bool mEnabledRaw { get { return mEnabled; } }
 	}
 }
