@@ -112,7 +112,7 @@ public class Commands
 	{
 		GameObject go = Target(name);
 		if (go == null) return;
-		GameObject target = Named(targetName).FirstOrDefault();
+		GameObject target = Named(targetName).FirstOrDefault(Tappable);
 		if (target == null) Print("no target " + targetName + ": dropped on nothing");
 		Tap(go, go, "OnPress", true);
 		Frame();

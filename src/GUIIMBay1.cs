@@ -15,8 +15,8 @@ public class GUIIMBay1 : GUIScreen
     {
         GetComponentsInChildren<DragNDropModuleList>().ToList().ForEach(dl =>
         {
-            // Lists and slots create children after this screen starts, so scalables are collected
-            // again each time one of them finishes.
+            // Lists and slots create children after this screen starts, so scalables and colliders
+            // are collected again each time one of them finishes.
             dl.onInitialized += (object sender, System.EventArgs e) =>
             {
                 ReInitializeScalables(sender, e);
@@ -37,6 +37,8 @@ public class GUIIMBay1 : GUIScreen
     public virtual void ReInitializeScalables(object sender, System.EventArgs e)
     {
         scaleableComponents = InterfaceController.GetInterfaces<IGUIScaleable>(gameObject);
+        cols = new List<Collider>(
+            GetComponentsInChildren<Collider>(true));
     }
     public override IEnumerator SetActive(GUIEventArgs e)
     {

@@ -9,6 +9,7 @@ using System.Linq;
 public class GUIIMBay2 : GUIScreen
 {
     List<Collider> cols;
+    GUIEventArgs mModuleArgs;
 
     public override void InitializeGUIComponent()
     {
@@ -33,15 +34,16 @@ public class GUIIMBay2 : GUIScreen
     {
         GUIIMCamera.SwitchLights(GUIState);
         gameObject.SetActive(true);
+        RecieveModuleEvent(new GUIIMBayModuleArgs(ObjectPoolCS.ModuleType.GATLING));
         if (!Singleton.GetXMLAS().SaveGame.Help.bay2Help)
         {
             DeactivateCollider();
         }
-        RecieveModuleEvent(new GUIIMBayModuleArgs(ObjectPoolCS.ModuleType.GATLING));
         yield return StartCoroutine(ScaleUp());
     }
     public void RecieveModuleEvent(GUIEventArgs e)
     {
+        mModuleArgs = e;
         GUIIMBayModuleArgs mGUIIMBayModuleArgs = (GUIIMBayModuleArgs)e;
         BroadcastMessage("UpdateModuleData", Singleton.GetModuleInfo().GetModuleInfo(mGUIIMBayModuleArgs.ModuleType));
     }
@@ -66,6 +68,8 @@ public class GUIIMBay2 : GUIScreen
                 c.enabled = true;
             }
         });
+        // The skill buttons turn off again what the shown module does not allow.
+        RecieveModuleEvent(mModuleArgs);
     }
     public void DeactivateCollider()
     {

@@ -44,5 +44,6 @@ public class GUIIMBay2ResetAllButton : GUIButton
         playerControl.SetWeapon();
         // The event carries the module last shown, so the detail view refreshes to it.
         TriggerEvent(new GUIIMBayModuleArgs(ModuleType));
+        Singleton.GetXMLAS().SaveXML();
     }
 }

@@ -26,10 +26,10 @@ public class GUIIMPlayerfighterControl : MonoBehaviour
     /// </summary>
     public void WeaponPreview(ModuleInfoAS info)
     {
-        Singleton.GetPlayershipCS().Modules.FindAll(m => m.ModuleType == info.ModuleType).ForEach(m =>
+        InterfaceController.GetInterfaces<IUpgradeable>(Singleton.GetPlayershipCS().gameObject).FindAll(m => m.ModuleType == info.ModuleType).ForEach(m =>
         {
-            Singleton.GetAudioCS().PlayPitchedSound(m.audioClip);
-            m.barrelPoints.ForEach(b => b.OneShotMuzzle());
+            Singleton.GetAudioCS().PlayPitchedSound(m.GetGameObject.GetComponent<Module>().audioClip);
+            foreach (BarrelPoint b in m.GetGameObject.GetComponentsInChildren<BarrelPoint>(true)) b.OneShotMuzzle();
         });
     }
 

@@ -64,6 +64,7 @@ public class BayTests : Play
 			"click 2SHIELD", "wait 1", "click Skill_SKILL1");
 		Assert.Equal(6, Object.FindObjectOfType<XMLAS>().SaveGame.UpgradePoints);
 		new Commands().Execute("click Bay2_ResetAll");
+		Run("Menu", "wait 1");
 		Assert.Equal(12, Object.FindObjectOfType<XMLAS>().SaveGame.UpgradePoints);
 		Assert.Equal(new[] { Module.ModuleSkill.SKILL0 }, Saved(ObjectPoolCS.ModuleType.GATLING).ModuleSkills);
 		Assert.Equal(new[] { Module.ModuleSkill.SKILL0 }, Saved(ObjectPoolCS.ModuleType.SHIELD).ModuleSkills);
@@ -72,10 +73,25 @@ public class BayTests : Play
 	[Fact]
 	public void ABayScreenTakesNoTapsUntilItsHelpIsDismissed()
 	{
-		string output = Run("Menu", "wait 2", "click Menu_Bay", "wait 2", "click Bay1_Preview", "click Bay1_Help", "click Bay1_Preview");
+		Prepare(save => { save.UpgradePoints = 9; Equip(save, ObjectPoolCS.ModuleType.SHIELD, Module.ModuleSlot.SUPPORTSLOT1); });
+		string output = Run("Menu", "wait 2", "click Menu_Bay", "wait 2", "drag 0GATLING Slot_WEAPONSLOT2", "click Bay1_Preview",
+			"click Bay1_Help", "click Bay1_Preview", "drag 0GATLING Slot_WEAPONSLOT2", "wait 1",
+			"click Bay1_Upgrades", "wait 2", "click Skill_SKILL1", "click Bay2_Help", "click Skill_SKILL1");
+		Assert.Contains("refused 0GATLING: collider off", output);
 		Assert.Contains("refused Bay1_Preview: collider off", output);
-		Assert.Contains("sound GATLINGSound", output);
-		Assert.True(Object.FindObjectOfType<XMLAS>().SaveGame.Help.bay1Help);
+		Assert.Contains("refused Skill_SKILL1: collider off", output);
+		Assert.Contains("sound GATLINGSound\nsound SHIELDSound", output);
+		Assert.Equal(Module.ModuleSlot.WEAPONSLOT2, Saved(ObjectPoolCS.ModuleType.GATLING).ModuleSlot);
+		Assert.Equal(new[] { Module.ModuleSkill.SKILL0, Module.ModuleSkill.SKILL1 }, Saved(ObjectPoolCS.ModuleType.GATLING).ModuleSkills);
 		Assert.Contains("<bay1Help>true</bay1Help>", PlayerPrefs.GetString("xml"));
+	}
+
+	[Fact]
+	public void AfterTheHelpASkillBeyondThePointsTakesNoTap()
+	{
+		string output = Run("Menu", "wait 2", "click Menu_Bay", "wait 2", "click Bay1_Help", "click Bay1_Upgrades", "wait 2",
+			"click Bay2_Help", "click Skill_SKILL1");
+		Assert.Contains("refused Skill_SKILL1: collider off", output);
+		Assert.Equal(0, Object.FindObjectOfType<XMLAS>().SaveGame.UpgradePoints);
 	}
 }
