@@ -12,14 +12,17 @@ public static partial class Scenes
 {
 	const int EnemyLayer = 13, CivilLayer = 14, EnemyShotLayer = 15, BonusLayer = 16, PickUpLayer = 26;
 
-	/// <summary>The z of the level's formations of fighters.</summary>
-	static readonly float[] FormationZ = { 100f, 170f, 240f, 310f };
-	static readonly float[] FormationX = { 0f, 15f, -15f, 0f };
-	public const int FightersPerFormation = 6;
+	/// <summary>
+	/// The z of the level's formations of fighters: 54 fighters in all, so that a played run reaches
+	/// the 50th kill, which drops the score multiplier, before the boss.
+	/// </summary>
+	static readonly float[] FormationZ = { 100f, 146f, 192f, 238f, 284f, 330f };
+	static readonly float[] FormationX = { 0f, 15f, -15f, 15f, -15f, 0f };
+	public const int FightersPerFormation = 9;
 
 	static void LevelPools(GameObject root)
 	{
-		Pool(root, ObjectPoolCS.PoolType.HAWK, Fighter(), 8);
+		Pool(root, ObjectPoolCS.PoolType.HAWK, Fighter(), FightersPerFormation);
 		Pool(root, ObjectPoolCS.PoolType.FRACHTER, Freighter(), 1);
 		Pool(root, ObjectPoolCS.PoolType.BUMPER, Zeppelin(), 1);
 		Pool(root, ObjectPoolCS.PoolType.CONTAINER_BLAU, Cargo(ObjectPoolCS.PoolType.CONTAINER_BLAU), 4);
@@ -94,7 +97,7 @@ public static partial class Scenes
 
 	static GameObject Fighter()
 	{
-		GameObject ship = EnemyShip("Hawk", ObjectPoolCS.PoolType.HAWK, 20f, 100, 2f, 4f);
+		GameObject ship = EnemyShip("Hawk", ObjectPoolCS.PoolType.HAWK, 10f, 100, 2f, 4f);
 		ship.AddComponent<DropCollectable>();
 		return ship;
 	}
@@ -144,6 +147,9 @@ public static partial class Scenes
 		GameObject pickUp = Engine.NewAsset("Collectable_" + type);
 		pickUp.layer = PickUpLayer;
 		pickUp.AddComponent<ParticleSystem>();
+		// Seen and then left behind, it tells the collectable to go.
+		pickUp.AddComponent<MeshRenderer>();
+		pickUp.AddComponent<VisibilityCheck>();
 		pickUp.AddComponent<SphereCollider>().radius = 2f;
 		pickUp.GetComponent<SphereCollider>().enabled = false;
 		Collectable collectable = pickUp.AddComponent<Collectable>();
@@ -177,7 +183,7 @@ public static partial class Scenes
 			FormationEvent formation = Build.At(Build.Obj("Formation" + i, container), FormationX[i], 0, 0).AddComponent<FormationEvent>();
 			formation.fighterType = ObjectPoolCS.FighterType.HAWK;
 			formation.NumberOfObjects = FightersPerFormation;
-			formation.TimeBetweenObjects = 0.3f;
+			formation.TimeBetweenObjects = 0.1f;
 			formation.canFire = true;
 			formation.mClip = ShipClip("HawkAttack");
 			formation.idleClip = ShipClip("HawkIdle");

@@ -11,6 +11,7 @@ using UnityEngine;
 public static partial class Scenes
 {
 	public const int GuiLayer = 8, ButtonLayer = 10;
+	static readonly Vector3 GuiCameraPosition = new Vector3(5000, 5000, 0);
 
 	/// <summary>Layer pairs that collide, as CollisionComponent.SetMask gives them; every other pair is ignored.</summary>
 	static readonly int[][] Colliding =
@@ -47,7 +48,8 @@ public static partial class Scenes
 
 		GameObject background = Build.Obj("BackgroundCamera");
 		background.AddComponent<Camera>().cullingMask = 0;
-		GameObject guiCamera = Build.At(Build.Obj("GUICamera"), 5000, 5000, 0);
+		GameObject guiCamera = Build.Obj("GUICamera");
+		guiCamera.transform.position = GuiCameraPosition;
 		guiCamera.tag = "GUICamera";
 		guiCamera.layer = GuiLayer;
 		Camera gc = guiCamera.AddComponent<Camera>();
@@ -82,6 +84,14 @@ public static partial class Scenes
 		Button<GUIIGMainMenuButton>(pause, "Pause_Menu", "MENU");
 	}
 
+	/// <summary>A button the GUI camera sees at that point of the screen (0 to 1 across and up), so a touch there hits it and does not steer.</summary>
+	static void InView(GameObject button, float x, float y)
+	{
+		button.layer = ButtonLayer;
+		button.transform.position = GuiCameraPosition + new Vector3((x - 0.5f) * 3f, (y - 0.5f) * 2f, 5f);
+		Build.Box(button).size = new Vector3(0.3f, 0.3f, 1f);
+	}
+
 	/// <summary>The ACTION screen: lives, score, heat, the module buttons, the bars and the progress.</summary>
 	static void Action(GameObject gui)
 	{
@@ -110,7 +120,7 @@ public static partial class Scenes
 		Build.Set(bar, "max", Color.red);
 
 		GUIIGHeatButton fire = Button<GUIIGHeatButton>(screen, "Fire_Button", null);
-		fire.gameObject.layer = ButtonLayer;
+		InView(fire.gameObject, 0.875f, 0.15f);
 		fire.bar = bar;
 		fire.OverHeatSound = Build.Sound("Overheat");
 		fire.sprite = Build.Sprite(fire.gameObject, "Fire_Icon", "FireTriggerOff").gameObject.AddComponent<GUIButtonIcon>();
@@ -118,7 +128,7 @@ public static partial class Scenes
 		foreach (Module.ModuleSlot slot in new[] { Module.ModuleSlot.RECHARGEABLESLOT1, Module.ModuleSlot.RECHARGEABLESLOT2 })
 		{
 			GUIIGRechargeableButton b = Button<GUIIGRechargeableButton>(screen, "Rechargeable_" + slot, null);
-			b.gameObject.layer = ButtonLayer;
+			InView(b.gameObject, 0.125f, slot == Module.ModuleSlot.RECHARGEABLESLOT1 ? 0.15f : 0.35f);
 			b.ModuleSlot = slot;
 			b.mIcon = Build.Sprite(b.gameObject, "Rechargeable_" + slot + "_Icon", "");
 			b.mBackground = Build.Sprite(b.gameObject, "Rechargeable_" + slot + "_Fill", "Fill");

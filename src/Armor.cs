@@ -108,10 +108,11 @@ public class Armor : Hitpoint
 	public virtual void ApplyDamage(float damage)
 	{
 		if (!isInvulnerable) {
-			// On layer 11 the bar updates before damage, and the achievement receives the raw
-			// damage.
+			// On layer 11 (the player) a hit vibrates, and the achievement receives the raw damage.
 			if (gameObject.layer == 11) {
-				UpdateBar();
+				if (Singleton.GetXMLAS().SaveGame.Vibration) {
+					Handheld.Vibrate();
+				}
 				if (updateAchievments != null) {
 					updateAchievments(this, new AchievementArgs(GUIAchievementInfoCS.Achievement.NODAMAGE, (int)damage));
 				}
@@ -137,6 +138,9 @@ public class Armor : Hitpoint
 						flicker[i].DoTheFlick();
 					}
 				}
+			}
+			if (gameObject.layer == 11) {
+				UpdateBar();
 			}
 		}
 	}

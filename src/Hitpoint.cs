@@ -23,14 +23,12 @@ public abstract class Hitpoint : Module
 	
 	public void SetHitpoints(float points)
 	{
-		// The bar is refreshed before the change, so it shows the previous value until the next
-		// update.
-		UpdateBar();
 		if (hitpoints + points > maxHitpoints) {
 			hitpoints = maxHitpoints;
 		} else {
 			hitpoints += points;
 		}
+		UpdateBar();
 	}
 	
 	public void SetArmorValue()

@@ -16,9 +16,6 @@ public class PlayershipEffects : MonoBehaviour, IInitialize {
 	/// </summary>
 	public void ShowImpact(float damage) {
 		armor.ApplyDamage(damage);
-		if (Singleton.GetXMLAS().SaveGame.Vibration) {
-			Handheld.Vibrate();
-		}
 		Singleton.GetAudioCS().PlayPitchedSound(audioClip);
 		particleSys.Emit(5);
 	}

@@ -49,6 +49,21 @@ public class LevelTests : Play
 	}
 
 	[Fact]
+	public void TheFiftiethKillDropsTheMultiplierWithItsHelpFlyingIntoItDoublesTheScoreAndPickUpsLeftBehindGo()
+	{
+		Prepare(save => save.Help.ingameHelp = true);
+		string[] play = Walkthrough();
+		int multiplier = Array.IndexOf(play, "# multiplier");
+		string output = Run("Mission1", play.Take(multiplier).Concat(new[] { "show" }).ToArray());
+		Assert.Contains("label FloatingText(Clone) \"SCOREMULTIPLICATOR COLLECTABLE\"", output);
+		output = Run(null, play[multiplier + 1], "show");
+		Assert.Contains("sound PickUpMULTIPLICATOR", output);
+		Assert.Contains("\\nX2\"", output);
+		Assert.DoesNotContain("SCOREMULTIPLICATOR", output);
+		Assert.False(GameObject.Find("Collectable_HEALING(Clone)") || GameObject.Find("Collectable_COOLING(Clone)"));
+	}
+
+	[Fact]
 	public void AHealingPickUpRepairsTheArmor()
 	{
 		Prepare(save => save.Help.ingameHelp = true);
@@ -70,6 +85,7 @@ public class LevelTests : Play
 		int core = Array.FindLastIndex(play, l => l.StartsWith("axis Horizontal -1"));
 		string output = Run("Mission1", play.Take(core).ToArray());
 		Assert.Contains("music BossMusic", output);
+		Assert.DoesNotContain("vibrate", output);
 		Assert.False(GameObject.Find("Boss_Left") || GameObject.Find("Boss_Right"));
 		Assert.True(GameObject.Find("Boss_Core_Hull").GetComponent<Collider>().enabled);
 		Assert.DoesNotContain("state VICTORY", Run(null, "show"));
@@ -85,11 +101,11 @@ public class LevelTests : Play
 	{
 		Run("Mission1", "wait 1", "send LevelStructure CheckLevel");
 		CheckLevelStructure check = Object.FindObjectOfType<CheckLevelStructure>();
-		Assert.Equal(4 * Scenes.FightersPerFormation, check.totalShips);
-		Assert.Equal(4 * Scenes.FightersPerFormation, check.fighterCount[ObjectPoolCS.FighterType.HAWK]);
+		Assert.Equal(6 * Scenes.FightersPerFormation, check.totalShips);
+		Assert.Equal(6 * Scenes.FightersPerFormation, check.fighterCount[ObjectPoolCS.FighterType.HAWK]);
 		Assert.Equal(1, check.bonusTargets);
 		var names = GameObject.Find("LevelStructure").transform.Cast<Transform>().Select(t => t.name).ToList();
 		Assert.Equal("EventTriggerContainer_1_FormationEvent", names[1]);
-		Assert.Equal("EventTriggerContainer_6_FreighterEvent", names[6]);
+		Assert.Equal("EventTriggerContainer_8_FreighterEvent", names[8]);
 	}
 }

@@ -37,6 +37,16 @@ public class MissionSceneTests : Play
 	}
 
 	[Fact]
+	public void ATouchOnAnInGameButtonDoesNotSteer()
+	{
+		Prepare(save => { save.Control = ControlSettingsButton.Control.TOUCHABSOLUTE; save.Help.ingameHelp = true; });
+		Run("Mission1", Then("touch 0 Began 840 96"));
+		var commands = new Commands();
+		for (int i = 0; i < 20; i++) commands.Execute("touch 0 Moved 840 96");
+		Assert.Equal(0f, ShipX(), 2);
+	}
+
+	[Fact]
 	public void TheKeyboardSteersAndBanksUpToTheScreensEdge()
 	{
 		Prepare(save => save.Help.ingameHelp = true);
@@ -71,24 +81,35 @@ public class MissionSceneTests : Play
 	public void ARechargeableModuleActsOnceAndAnnouncesWhenItIsReady()
 	{
 		Prepare(save => { save.Help.ingameHelp = true; Equip(save, ObjectPoolCS.ModuleType.ADRENALINE, Module.ModuleSlot.RECHARGEABLESLOT1); });
-		string output = Run("Mission1", Then("click Rechargeable_RECHARGEABLESLOT1", "wait 0.5"));
+		string output = Run("Mission1", Then("axis Horizontal 1", "click Rechargeable_RECHARGEABLESLOT1", "wait 0.5"));
 		Assert.Contains("sound ADRENALINESound", output);
 		Assert.Equal(0.5f, Time.timeScale);
 		output = Run(null, "click Rechargeable_RECHARGEABLESLOT1", "wait 15");
 		Assert.DoesNotContain("sound ADRENALINESound", output);
 		Assert.Contains("sound Ready", output);
 		Assert.Equal(1f, GameObject.Find("Rechargeable_RECHARGEABLESLOT1_Fill").GetComponent<UISprite>().fillAmount);
+		Assert.Equal(3, Object.FindObjectOfType<GameController>().lifeMultiplikator);
 	}
 
 	[Fact]
-	public void TheShieldTakesHitsBeforeTheArmorAndAShownHitVibratesWhenVibrationIsOn()
+	public void TheShieldTakesHitsBeforeTheArmor()
 	{
-		Prepare(save => { save.Help.ingameHelp = true; save.Vibration = true; Equip(save, ObjectPoolCS.ModuleType.SHIELD, Module.ModuleSlot.SUPPORTSLOT1); });
+		Prepare(save => { save.Help.ingameHelp = true; Equip(save, ObjectPoolCS.ModuleType.SHIELD, Module.ModuleSlot.SUPPORTSLOT1); });
 		string output = Run("Mission1", Then("send Playerfighter(Clone) ShowImpact 12", "show"));
-		Assert.Contains("vibrate", output);
 		Assert.Contains("sound Impact", output);
 		Assert.Equal(100f, Object.FindObjectOfType<PlayershipCS>().armor.hitpoints);
 		Assert.Equal(18f, Object.FindObjectOfType<Shield>().hitpoints, 0);
+	}
+
+	[Fact]
+	public void AHitInPlayVibratesWhenVibrationIsOnAndTheArmorBarShowsWhatIsLeft()
+	{
+		Prepare(save => { save.Help.ingameHelp = true; save.Vibration = true; });
+		string output = Run("Mission1", Then("wait 9", "show"));
+		float hitpoints = Object.FindObjectOfType<PlayershipCS>().armor.hitpoints;
+		Assert.True(hitpoints < 100f);
+		Assert.Contains("vibrate", output);
+		Assert.Contains("label ARMOR_Bar_Label \"" + hitpoints.ToString("F0") + "\"", output);
 	}
 
 	[Fact]
