@@ -17,7 +17,6 @@ public static partial class Scenes
 	static void Menu()
 	{
 		Controllers();
-		Build.Obj("KongregateConnection").AddComponent<KongregateConnection>();
 
 		GameObject cameraObject = Build.At(Build.Obj("Main Camera"), 0, 4, -16);
 		cameraObject.tag = "MainCamera";

@@ -124,7 +124,8 @@ public static partial class Scenes
 			idleAnim.AddClip(clip, clip.name);
 		idleAnim.clip = idleAnim["PlayerfighterIdle"].clip;
 		playership.idleAnim = idleAnim;
-		Build.Add<MeshRenderer>(idle, "Playerfighter_Mesh");
+		// The ship's own mesh, which blinks after a respawn.
+		playership.rends.Add(Build.Add<MeshRenderer>(idle, "Playerfighter_Mesh"));
 		foreach (ObjectPoolCS.ModuleType type in ModuleTypes)
 		{
 			ModulePoint point = Build.Add<ModulePoint>(idle, "ModulePoint_" + type);

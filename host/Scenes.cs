@@ -34,6 +34,8 @@ public static partial class Scenes
 	static void Splash()
 	{
 		Build.Obj("UpdateController").AddComponent<UpdateController>();
+		// The portal calls back the object by the name its script gives; it stays across scenes.
+		Build.Obj("Kongregate").AddComponent<KongregateConnection>();
 		GameObject root = Build.Obj("Splash");
 		AudioSource audio = root.AddComponent<AudioSource>();
 		GameObject fadeObject = Build.Obj("Fade", root);

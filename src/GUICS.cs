@@ -124,12 +124,12 @@ public class GUICS:MonoBehaviour,IUpdate{
 	}
 
 	/// <summary>
-	/// The update controller updates nothing while paused, so the back key that leaves PAUSE is
-	/// read here.
+	/// The update controller updates nothing while paused, so the back key that leaves the PAUSE
+	/// screen is read here; the in-game help pauses too, and there the key is not taken.
 	/// </summary>
 	void Update()
 	{
-		if(GUIIGPause.Pause && Input.GetKeyDown(KeyCode.Escape))
+		if(GUIIGPause.Pause && mCurrentActiveScreen!=null && mCurrentActiveScreen.GUIState==GUIState.PAUSE && Input.GetKeyDown(KeyCode.Escape))
 		{
 			ProcessBackButton();
 		}

@@ -30,8 +30,12 @@ public class EndTests : Play
 	{
 		Prepare(HelpSeen);
 		Run("Mission1", Begin);
+		MeshRenderer mesh = GameObject.Find("Playerfighter_Mesh").GetComponent<MeshRenderer>();
 		DestroyShip();
-		string output = Run(null, "wait 1", "show");
+		bool blinked = false;
+		for (int i = 0; i < 60; i++) { Commands.Frame(); blinked |= !mesh.enabled; }
+		Assert.True(blinked);
+		string output = Run(null, "show");
 		Assert.DoesNotContain("sprite Life3", output);
 		Assert.Contains("sprite Life2", output);
 		PlayershipCS ship = Object.FindObjectOfType<PlayershipCS>();
@@ -39,6 +43,7 @@ public class EndTests : Play
 		Assert.Equal(100f, ship.armor.hitpoints);
 		Run(null, "wait 2");
 		Assert.False(ship.armor.isInvulnerable);
+		Assert.True(mesh.enabled);
 
 		output = "";
 		for (int i = 0; i < 3; i++) { DestroyShip(); output += Run(null, "wait 3"); }
@@ -93,23 +98,30 @@ public class EndTests : Play
 	}
 
 	[Fact]
-	public void TheFirstMissionShowsItsHelpOnceAndPausesUntilItIsDismissed()
+	public void TheFirstMissionShowsItsHelpOnceAndPausesUntilItIsDismissedWhateverTheBackKey()
 	{
-		string output = Run("Mission1", Begin.Concat(new[] { "show" }).ToArray());
+		string output = Run("Mission1", Begin.Concat(new[] { "key Escape", "key Escape", "show" }).ToArray());
 		Assert.Contains("label Action_Help_Label", output);
+		Assert.DoesNotContain("state PAUSE", output);
 		Assert.True(GUIIGPause.Pause);
 		Assert.Contains("refused Fire_Button: collider off", Run(null, "click Fire_Button"));
-		Run(null, "click Action_Help");
+		output = Run(null, "click Action_Help", "wait 8");
 		Assert.False(GUIIGPause.Pause);
+		Assert.Contains("sound FormationArrives", output);
 		Assert.DoesNotContain("Action_Help", Run("Mission1", Begin.Concat(new[] { "show" }).ToArray()));
 	}
 
 	[Fact]
-	public void ThePortalsSignInCallbackIsTaken()
+	public void ThePortalsSignInCallbackReachesTheObjectNamedInTheEvalWhichIsBuiltOnce()
 	{
-		string output = Run("Menu", "wait 1", "send KongregateConnection OnKongregateAPILoaded \"7|name|token\"");
-		Assert.Contains("eval if(typeof(kongregateUnitySupport)", output);
-		Assert.DoesNotContain("error", output);
+		Prepare(HelpSeen);
+		string output = Run("Splash", "wait 12");
+		string name = Regex.Match(output, "eval .*initAPI\\('(\\w+)'").Groups[1].Value;
+		output += Run(null, "send " + name + " OnKongregateAPILoaded \"7|name|token\"", "click Menu_Missions", "wait 2", "click Mission1_Button",
+			"wait 2", "click Mission_Start", "wait 10", "click Intro_Start", "wait 4", "key Escape", "wait 1", "click Pause_Menu", "wait 4");
+		Assert.Contains("scene Menu 11\nmusic IntroMusic\n", output.Substring(output.IndexOf("scene Mission1 1")));
+		Assert.Single(Regex.Matches(output, "eval "));
+		Assert.DoesNotContain("no active object", output);
 		Assert.DoesNotContain("exception", output);
 	}
 
