@@ -84,6 +84,13 @@ public class Commands
 	{
 		var found = Named(name).ToList();
 		GameObject go = found.FirstOrDefault(Tappable);
+		GUIFade fade = UnityEngine.Object.FindObjectOfType(typeof(GUIFade)) as GUIFade;
+		if (go != null && fade != null && fade.gameObject != go && Tappable(fade.gameObject))
+		{
+			// The fade's full-screen collider takes every tap while it is on.
+			Print("refused " + name + ": blocked by the fade");
+			return null;
+		}
 		if (go != null) return go;
 		if (found.Count == 0)
 			Print("refused " + name + ": " + (Engine.SceneObjects().Any(g => g.name == name) ? "inactive" : "no such object"));

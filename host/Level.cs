@@ -238,6 +238,12 @@ public static partial class Scenes
 			part.DestructionID = p.Destruction;
 			part.dontActivateOnTrigger = true;
 		}
+
+		// An object field as the editor's generator leaves it: the generator and its container of
+		// placeholder objects, which its editor tool ClearField removes.
+		ObjectFieldGenerator field = Build.At(Build.Obj("ObjectField", level), -30, 0, 200).AddComponent<ObjectFieldGenerator>();
+		field.container = Build.Obj("ObjectField_Container", field.gameObject);
+		for (int i = 0; i < 3; i++) Build.At(Build.Obj("FieldObject" + i, field.container), i * 4f, 0, i * 6f);
 	}
 
 	static void EnemyTurret(Turret turret, ObjectPoolCS.PoolType type, float hitpoints, int score)

@@ -43,6 +43,8 @@ public static partial class Scenes
 		GameObject gui = Gui();
 		gui.AddComponent<GUIStateButtonReciever>();
 		gui.AddComponent<GUIIMMissionButtonReciever>();
+		// No screen, as a mission starts.
+		Screen<GUIIGNone>(gui, GUICS.GUIState.NONE);
 
 		GameObject menu = Screen<GUIIMMenu>(gui, GUICS.GUIState.MENU).gameObject;
 		Text(menu, "Menu_Title", "MAIN MENU");

@@ -57,6 +57,7 @@ public class GUIIMAchievementIconStep : MonoBehaviour, IGUIComponent
 			unlocked.enabled = true;
 			unlocked.spriteName = Singleton.GetAchievementInfo().GetAchievementInfo(_e.Achievement).GetTexture(step);
 			locked.enabled = false;
+			counter.alpha = 1f;
 		}
 		else
 		{

@@ -24,7 +24,8 @@ public class AchievementTests : Play
 			shot.unlocked[0] = shot.unlocked[1] = true;
 		});
 
-		string output = Run("Menu", "wait 2", "click Menu_Achievements", "wait 2", "show", "click Achievement_SHOT", "wait 2", "show");
+		string output = Run("Menu", "wait 2", "click Menu_Achievements", "wait 2", "show", "click Achievement_RAMM", "wait 2", "key Escape", "wait 2",
+			"click Achievement_SHOT", "wait 2", "show");
 		Assert.Contains("sprite Achievement_SHOT_Unlocked SHOT1\n", output);
 		Assert.Contains("sprite Step_ZERO_Unlocked SHOT0\n", output);
 		Assert.Contains("label Step_ZERO_Counter \"5/5\"\n", output);

@@ -79,7 +79,7 @@ public class EndTests : Play
 		Assert.True(save.Modules.Single(m => m.ModuleType == ObjectPoolCS.ModuleType.ADRENALINE).IsAvailable);
 		Assert.Contains("<UpgradePoints>" + points + "</UpgradePoints>", PlayerPrefs.GetString("xml"));
 
-		output = Run(null, "click Victory_Menu", "wait 3", "click Menu_Missions", "wait 2", "show");
+		output = Run(null, "click Victory_Menu", "wait 4", "click Menu_Missions", "wait 2", "show");
 		Assert.Contains("sprite Mission2_Sprite MissionButton\n", output);
 
 		Run("Mission1", LevelTests.Walkthrough().Concat(new[] { "wait 5" }).ToArray());

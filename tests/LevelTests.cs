@@ -97,9 +97,10 @@ public class LevelTests : Play
 	}
 
 	[Fact]
-	public void TheLevelCheckCountsTheShipsAndBonusTargetsAndRenamesTheContainersInZOrder()
+	public void TheLevelCheckCountsTheShipsAndBonusTargetsAndRenamesTheContainersInZOrderAndClearFieldRemovesAField()
 	{
-		Run("Mission1", "wait 1", "send LevelStructure CheckLevel");
+		Assert.Contains("warning Clearing field", Run("Mission1", "wait 1", "send ObjectField ClearField", "send LevelStructure CheckLevel"));
+		Assert.False(GameObject.Find("ObjectField_Container"));
 		CheckLevelStructure check = Object.FindObjectOfType<CheckLevelStructure>();
 		Assert.Equal(6 * Scenes.FightersPerFormation, check.totalShips);
 		Assert.Equal(6 * Scenes.FightersPerFormation, check.fighterCount[ObjectPoolCS.FighterType.HAWK]);

@@ -23,9 +23,10 @@ public class MenuTests : Play
 	}
 
 	[Fact]
-	public void AClickOnAnInactiveButtonIsRefused()
+	public void AClickOnAnInactiveButtonOrThroughTheFadeIsRefused()
 	{
-		string output = Run("Menu", "wait 2", "click Options_Sound", "show");
+		string output = Run("Menu", "wait 0.5", "click Menu_Options", "wait 1.5", "click Options_Sound", "show");
+		Assert.Contains("refused Menu_Options: blocked by the fade", output);
 		Assert.Contains("refused Options_Sound: inactive", output);
 		Assert.Contains("state MENU", output);
 	}

@@ -52,7 +52,9 @@ public class MissionListTests : Play
 	[Fact]
 	public void TheStartButtonLoadsTheMissionOnce()
 	{
-		string output = Run("Menu", Lines(Open, "click Mission1_Button", "wait 2", "click Mission_Start", "click Mission_Start", "wait 4"));
+		string output = Run("Menu", Lines(Open, "click Mission1_Button", "wait 2", "click Mission_Start", "click Mission_Start", "wait 0.5", "show", "wait 4"));
+		Assert.Contains("state NONE\n", output);
+		Assert.DoesNotContain("label Missions2_", output);
 		int start = output.IndexOf("sound MissionStart");
 		Assert.True(start > 0);
 		Assert.Equal(start, output.LastIndexOf("sound MissionStart"));

@@ -16,7 +16,8 @@ namespace UnityEngine
 		bool mPlaying, mPaused;
 		float mStarted, mPausedAt;
 
-		public AudioClip clip { get { return mClip; } set { mClip = value; } }
+		/// <summary>A new clip stops the source, as Unity's does.</summary>
+		public AudioClip clip { get { return mClip; } set { if (value != mClip) Stop(); mClip = value; } }
 		public float volume { get { return mVolume; } set { mVolume = Mathf.Clamp01(value); } }
 		public float pitch { get { return mPitch; } set { mPitch = value; } }
 		public bool loop { get { return mLoop; } set { mLoop = value; } }
