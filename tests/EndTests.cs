@@ -50,6 +50,7 @@ public class EndTests : Play
 		output += Run(null, "show");
 		Assert.Contains("state DEATH", output);
 		Assert.Contains("sound Defeat", output);
+		Assert.DoesNotContain("exception", Run(null, "wait 10"));
 		Assert.Contains("scene Mission1 1", Run(null, "click Death_Restart", "wait 1"));
 	}
 
