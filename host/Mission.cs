@@ -157,7 +157,7 @@ public static partial class Scenes
 		{
 			GUIIGDefeatLite lite = Screen<GUIIGDefeatLite>(gui, GUICS.GUIState.DEATH);
 			death = lite.gameObject;
-			lite.sounds = new List<AudioClip>();
+			lite.sounds = new List<AudioClip> { Build.Sound("Defeat") };
 			GameObject newScore = Build.Obj("NewHighscore", death);
 			lite.newHighscore = newScore.AddComponent<GUIIGNewHighscore>();
 			lite.newHighscore.oldHighscoreName = Build.Label(newScore, "NewHighscore_OldName", "");

@@ -130,7 +130,7 @@ public static partial class Scenes
 		{
 			ModulePoint point = Build.Add<ModulePoint>(idle, "ModulePoint_" + type);
 			point.moduleType = type;
-			point.skills = new List<Module.ModuleSkill> { Module.ModuleSkill.SKILL0 };
+			point.skills = ((Module.ModuleSkill[])Enum.GetValues(typeof(Module.ModuleSkill))).ToList();
 		}
 
 		playership.drive = Emitter(ship, "Drive", ObjectPoolCS.ParticleType.DRIVE, DefaultParticleEmitter.Activation.OnTrigger);
@@ -191,14 +191,14 @@ public static partial class Scenes
 				break;
 			case ObjectPoolCS.ModuleType.REPAIRBOT:
 				RepairBot repair = go.AddComponent<RepairBot>();
-				repair.HPperSec_Upgrade = new[] { 0.2f, 0.3f, 0.4f };
+				repair.HPperSec_Upgrade = new[] { 12f, 18f, 24f };
 				repair.duration_Upgrade = new[] { 4f, 5f, 6f };
 				repair.bots = new List<GameObject>();
 				Recharge(repair, 4f, 20f);
 				break;
 			case ObjectPoolCS.ModuleType.COOLINGBOT:
 				CoolingBot cooling = go.AddComponent<CoolingBot>();
-				cooling.HeatperSec_Upgrade = new[] { 0.005f, 0.0075f, 0.01f };
+				cooling.HeatperSec_Upgrade = new[] { 0.3f, 0.45f, 0.6f };
 				cooling.duration_Upgrade = new[] { 4f, 5f, 6f };
 				cooling.bots = new List<GameObject>();
 				Recharge(cooling, 4f, 20f);

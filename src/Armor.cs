@@ -120,7 +120,7 @@ public class Armor : Hitpoint
 			// A shield with hitpoints left takes the whole hit, with no overflow into hitpoints.
 			if (mHasShield && mShield.hitpoints > 0f) {
 				mShield.AbsorbDamage(damage);
-			} else if (hitpoints <= damage || hitpoints < 1f) {
+			} else if (hitpoints <= damage * mDamageReduce || hitpoints < 1f) {
 				hitpoints = 0f;
 				CheckLayer();
 				if (onDestroy != null) {
@@ -130,8 +130,8 @@ public class Armor : Hitpoint
 					floatingText.Deactivate();
 				}
 			} else {
-				// Reduction applies only to non-lethal hits; with mDamageReduce at 0.5, a hit of
-				// 10 takes 5.
+				// Reduction applies to every hit, the lethal check too; with mDamageReduce at 0.5,
+				// a hit of 10 takes 5.
 				hitpoints -= damage * mDamageReduce;
 				if (gameObject.layer == 21) {
 					for (int i = 0; i < flicker.Count; i++) {

@@ -64,9 +64,8 @@ public class CoolingBot : RechargableModule
 			bots[1].transform.LookAt(Trans);
 			bots[1].transform.RotateAround(Trans.position, Vector3.right, 35f * UpdateController.realTime);
 			t += UpdateController.realTime;
-			// Cooling is applied once per frame, not scaled by frame time, so the total amount
-			// depends on frame rate.
-			heatButton.SetHeat(-mCoolingAmount);
+			// The cooling amount is per second, so each frame takes its share of the frame time.
+			heatButton.SetHeat(-mCoolingAmount * UpdateController.realTime);
 			yield return UpdateController.CoroutineState();
 		}
 		bots.ForEach(delegate(GameObject b) {

@@ -84,7 +84,8 @@ public class DragNDropModule : MonoBehaviour
     private void Drop()
     {
         // The collider of the object under the pointer at release decides the target; releasing
-        // over nothing sends the module back to its category list.
+        // over nothing, or over anything but a module, slot or list, sends the module back to its
+        // category list.
         UICamera.MouseOrTouch mMouseOrTouch = UICamera.currentTouch;
         if (mMouseOrTouch.current != null)
         {
@@ -104,6 +105,10 @@ public class DragNDropModule : MonoBehaviour
             else if (mDragNDropModuleList != null)
             {
                 ProcessDNDModuleList(mDragNDropModuleList);
+            }
+            else
+            {
+                UpdateParent();
             }
         }
         else
@@ -128,7 +133,7 @@ public class DragNDropModule : MonoBehaviour
     private void ProcessDNDModule(DragNDropModule dndm)
     {
         // Dropping onto another module acts on that module's container, so the module can swap
-        // into a slot of the same category.
+        // into a slot of the same category; a slot of another category sends it to its list.
         DragNDropSlot mDNDSlot = dndm.mCachedParent.GetComponent<DragNDropSlot>();
         DragNDropModuleList mDNDModuleList = dndm.mCachedParent.GetComponent<DragNDropModuleList>();
         if (mDNDSlot != null && mDNDSlot.moduleCategory == IModuleInfoAS.ModuleXML.ModuleCategory)
@@ -142,7 +147,7 @@ public class DragNDropModule : MonoBehaviour
         }
         else
         {
-            UpdateParent(mCachedParent);
+            UpdateParent();
         }
     }
     private void ProcessDNDSlot(DragNDropSlot dnds)

@@ -45,7 +45,6 @@ public class FireAndForgetCS : MonoBehaviour
     /// </summary>
     public static void AddObjectToPrioList(FireAndForgetTargetAS target)
     {
-        // Layer 16 is added to targets here but not removed in RemoveObjectFromPrioList.
         if ((target.Layer == 13 || target.Layer == 16 || target.Layer == 21) && !sActiveTargets.Contains(target))
         {
             sActiveTargets.Add(target);
@@ -62,7 +61,7 @@ public class FireAndForgetCS : MonoBehaviour
     /// </summary>
     public static void RemoveObjectFromPrioList(FireAndForgetTargetAS target)
     {
-        if (target.Layer == 13 || target.Layer == 21)
+        if (target.Layer == 13 || target.Layer == 16 || target.Layer == 21)
         {
             sActiveTargets.Remove(target);
         }

@@ -321,6 +321,7 @@ public class GUICS:MonoBehaviour,IUpdate{
 	void RecieveStateEvent (GUIEventArgs e)
 	{
 		GUIStateArgs _e=(GUIStateArgs)e;
+		mNewActiveScreen=null;
 		
 		mScreens.ForEach(s=>{
 				if(s.GUIState==_e.State)

@@ -11,8 +11,8 @@ public class GUIIGDefeatLite : GUIScreen
 	public override System.Collections.IEnumerator SetActive(GUIEventArgs e)
 	{
 		gameObject.SetActive (true);
-		// Slows the game before the scale-up. The sound plays only after the scale-up has
-		// finished.
+		// Slows the game before the scale-up. The sound plays and the highscore panels are filled
+		// only after the scale-up has finished.
 		UpdateController.SlowDown(0.75f);
 		
 		yield return StartCoroutine (ScaleUp());
@@ -21,10 +21,7 @@ public class GUIIGDefeatLite : GUIScreen
 		{
 			Singleton.GetAudioCS().PlayUnpitchedSound(sounds[Random.Range(0, sounds.Count)]);
 		}
-		else
-		{
-			newHighscore.gameObject.SetActive (false);
-			noHighscore.SetLabels ();
-		}
+		newHighscore.gameObject.SetActive (false);
+		noHighscore.SetLabels ();
 	}
 }

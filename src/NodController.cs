@@ -44,13 +44,18 @@ public class NodController : MonoBehaviour, IInitialize, IArmyClass, IEventCompo
 	#region IArmyClass implementation
 
 	/// <summary>
-	/// Any running laser cycle is stopped and restarted without the removed turret, so a removed
-	/// turret is never picked again; with none left the cycle stays stopped.
+	/// Any running laser cycle is stopped, with the laser it was firing, and restarted without the
+	/// removed turret, so a removed turret is never picked again; with none left the cycle stays
+	/// stopped.
 	/// </summary>
 	public void RemoveTurret(SoldierTurret st)
 	{
 		turretArmy.Remove(st);
 		StopAllCoroutines();
+		if (ndObj != null && ndObj.activeInHierarchy)
+		{
+			nodLaser.StopFire();
+		}
 		if (turretArmy.Count != 0)
 		{
 			StartCoroutine(AlternateTurrets());

@@ -14,7 +14,7 @@ public class ObjectController : MonoBehaviour
     /// <summary>
     /// The objects to initialize.
     /// </summary>
-    public List<IInitialize> objects;
+    public List<IInitialize> objects = new List<IInitialize>();
 
     #region Functions (private)
 
@@ -23,7 +23,7 @@ public class ObjectController : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        // Without a "LevelStructure" object the list stays null until AddObject is called.
+        // Without a "LevelStructure" object the list stays empty until AddObject is called.
         GameObject gameObject = GameObject.Find("LevelStructure");
         if (gameObject != null)
         {

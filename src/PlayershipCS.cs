@@ -123,7 +123,7 @@ public void WeaponsClear(bool clear) {
 				List<ModulePoint> lmp = GetComponentsInChildren<ModulePoint>(true).ToList();
 				
 				lmp.ForEach(delegate (ModulePoint mp) {
-					// Adds a model for each module point of the same type that lists one of the
+					// Adds one model for each module point of the same type that lists any of the
 					// module's saved skills.
 					if(mp.moduleType == m.ModuleType){
 						foreach(Module.ModuleSkill m2 in m.ModuleSkills) {
@@ -132,6 +132,7 @@ public void WeaponsClear(bool clear) {
 								temp.transform.position = mp.transform.position;
 								temp.transform.rotation = mp.transform.rotation;
 								temp.transform.parent = mod.transform;
+								break;
 							}
 						}
 					}

@@ -58,9 +58,9 @@ public class RepairBot : RechargableModule
 			bots[1].transform.LookAt(Trans);
 			bots[1].transform.RotateAround(Trans.position, Vector3.right, 35f * UpdateController.realTime);
 			t += UpdateController.realTime;
-			// Healing is applied once per frame and capped at maxHitpoints, so the total depends
-			// on frame rate.
-			mArmor.SetHitpoints(mHealingAmount);
+			// The healing amount is per second, so each frame takes its share of the frame time;
+			// it is capped at maxHitpoints.
+			mArmor.SetHitpoints(mHealingAmount * UpdateController.realTime);
 			yield return UpdateController.CoroutineState();
 		}
 		bots.ForEach(delegate(GameObject b) {

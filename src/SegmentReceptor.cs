@@ -114,16 +114,15 @@ public class SegmentReceptor : MonoBehaviour,IEventComponent
 	
 	void CheckList(object sender, System.EventArgs args)
 	{
-		// count advances once per animation inside the loop, so each destroyed part consumes
-		// ea.Length steps.
+		// count advances once per destroyed part, so every animation takes the same step.
 		if(count<parts.Count)
 		{
 			foreach(EventAnimation o in ea)
 			{
 				o.Incrementio(MoveIncrement[count]);
-				
-				count++;
 			}
+			
+			count++;
 		}
 	}
 }

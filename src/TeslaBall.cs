@@ -16,10 +16,12 @@ public class TeslaBall:WeaponEffect{
 	public void SetDestination(Vector3 destination)
 	{
 		Destination=destination;
+		arrived=false;
 	}
 	
 	/// <summary>
-	/// Steers toward Destination until within 4 units, then stops and activates its container once.
+	/// Steers toward Destination until within 4 units, then stops and activates its container once
+	/// per destination.
 	/// </summary>
 	protected override void Rotate ()
 	{

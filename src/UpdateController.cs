@@ -135,13 +135,14 @@ public class UpdateController : MonoBehaviour
     /// <returns></returns>
     private IEnumerator<Coroutine> SlowDownRoutine(float time)
     {
-        // Rate 1/time; e.g. time 2 lowers timeScale by 0.5 per scaled second.
+        // Rate 1/time; e.g. time 2 lowers timeScale by 0.5 per second.
         float r = 1f / time;
 
-        // timeScale can go slightly negative on the last step; Unity rejects negative values.
+        // Unscaled frame time, so the ramp reaches zero; the last step is floored at zero, since
+        // Unity rejects negative values.
         while (Time.timeScale > 0f)
         {
-            Time.timeScale -= Time.deltaTime * r;
+            Time.timeScale = Mathf.Max(0f, Time.timeScale - realTime * r);
             yield return CoroutineState();
         }
     }

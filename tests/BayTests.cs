@@ -40,6 +40,25 @@ public class BayTests : Play
 	}
 
 	[Fact]
+	public void ADropOnAModuleOfAnotherCategoryOrOnAButtonSendsTheModuleBackToItsList()
+	{
+		Prepare(save =>
+		{
+			save.Help.bay1Help = true;
+			Equip(save, ObjectPoolCS.ModuleType.PLASMA, Module.ModuleSlot.NONE);
+			Equip(save, ObjectPoolCS.ModuleType.ADRENALINE, Module.ModuleSlot.RECHARGEABLESLOT1);
+		});
+		Run("Menu", "wait 2", "click Menu_Bay", "wait 2", "drag 0GATLING 1ADRENALINE", "wait 1",
+			"drag 0PLASMA Slot_WEAPONSLOT1", "wait 1", "drag 0PLASMA Bay1_Preview", "wait 1");
+		foreach (ObjectPoolCS.ModuleType type in new[] { ObjectPoolCS.ModuleType.GATLING, ObjectPoolCS.ModuleType.PLASMA })
+		{
+			Assert.Equal(Module.ModuleSlot.NONE, Saved(type).ModuleSlot);
+			Assert.Equal("Module_List", GameObject.Find("0" + type).transform.parent.name);
+		}
+		Assert.Equal("ADRENALINE:RECHARGEABLESLOT1", Modules());
+	}
+
+	[Fact]
 	public void BuyingSkillsSpendsPointsAndRefundingOneRefundsEveryLaterSkill()
 	{
 		Prepare(9);
@@ -50,6 +69,7 @@ public class BayTests : Play
 		Assert.Contains("label Upgrade_Points \"3/90\"", output);
 		Assert.Contains("sprite Skill_SKILL2_Icon GATLING_Skill1\n", output);
 		Assert.Equal(new[] { Module.ModuleSkill.SKILL0, Module.ModuleSkill.SKILL1, Module.ModuleSkill.SKILL2 }, Saved(ObjectPoolCS.ModuleType.GATLING).ModuleSkills);
+		Assert.Equal("GATLING1_A(Clone)", string.Join(",", Object.FindObjectOfType<Gatling>().transform.Cast<Transform>().Select(t => t.name)));
 
 		output = Run("Menu", "wait 2", "click Menu_Bay", "wait 2", "click Bay1_Upgrades", "wait 2", "click Skill_SKILL1", "show");
 		Assert.Contains("label Upgrade_Points \"9/90\"", output);

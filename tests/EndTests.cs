@@ -146,6 +146,8 @@ public class EndTests : Play
 		for (int i = 0; i < 4; i++) { DestroyShip(); output += Run(null, "wait 3"); }
 		output += Run(null, "show");
 		Assert.Contains("state DEATH", output);
+		Assert.Contains("sound Defeat", output);
+		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("label NoHighscore_ScoreName \"SCORE\"", output);
 		Assert.Contains("label NoHighscore_Score \"0\"", output);
 		Assert.Contains("label NoHighscore_HighscoreName \"Ace\"", output);

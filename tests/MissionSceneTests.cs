@@ -116,7 +116,29 @@ public class MissionSceneTests : Play
 	public void TheArmorUpgradeRaisesTheArmor()
 	{
 		Prepare(save => { save.Help.ingameHelp = true; Equip(save, ObjectPoolCS.ModuleType.ARMOR, Module.ModuleSlot.SUPPORTSLOT1); });
-		string output = Run("Mission1", Then("show"));
+		string output = Run("Mission1", Then("axis Horizontal 1", "show"));
 		Assert.Contains("label ARMOR_Bar_Label \"150\"", output);
+		// Its damage reduction counts for a hit that the whole armor would not survive.
+		output = Run(null, "send Playerfighter(Clone) ApplyDamage 150", "show");
+		Assert.Contains("label ARMOR_Bar_Label \"15\"", output);
+		Assert.Contains("sprite Life3 Life", output);
+	}
+
+	[Fact]
+	public void TheSupportBotsRepairAndCoolByTheSecond()
+	{
+		Prepare(save =>
+		{
+			save.Help.ingameHelp = true;
+			Equip(save, ObjectPoolCS.ModuleType.REPAIRBOT, Module.ModuleSlot.RECHARGEABLESLOT1);
+			Equip(save, ObjectPoolCS.ModuleType.COOLINGBOT, Module.ModuleSlot.RECHARGEABLESLOT2);
+		});
+		Run("Mission1", Then("axis Horizontal 1", "click Fire_Button", "wait 2", "click Fire_Button"));
+		GUIIGHeatButton fire = Object.FindObjectOfType<GUIIGHeatButton>();
+		float heat = fire.HeatPercent;
+		Assert.Contains("sound COOLINGBOTSound", Run(null, "click Rechargeable_RECHARGEABLESLOT2", "wait 0.25"));
+		Assert.Equal(heat - 0.3f * 0.25f, fire.HeatPercent, 0.02f);
+		Run(null, "send Playerfighter(Clone) ApplyDamage 60", "click Rechargeable_RECHARGEABLESLOT1", "wait 5");
+		Assert.Equal(40f + 12f * 4f, Object.FindObjectOfType<PlayershipCS>().armor.hitpoints, 0);
 	}
 }
