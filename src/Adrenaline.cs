@@ -31,7 +31,7 @@ public class Adrenaline : RechargableModule
 				// With r = 2 each ramp takes about half a second of unscaled time, and it stops
 				// while paused.
 				t -= UpdateController.realTime * r;
-				Time.timeScale = Mathf.Lerp(1f, mSlowMotion, 1f);
+				Time.timeScale = Mathf.Lerp(1f, mSlowMotion, 1f - t);
 			}
 			yield return UpdateController.CoroutineState();
 		}
@@ -40,7 +40,7 @@ public class Adrenaline : RechargableModule
 		while (t < 1f) {
 			if (!GUIIGPause.Pause) {
 				t += UpdateController.realTime * r;
-				Time.timeScale = Mathf.Lerp(mSlowMotion, 1f, 1f);
+				Time.timeScale = Mathf.Lerp(mSlowMotion, 1f, t);
 			}
 			yield return UpdateController.CoroutineState();
 		}

@@ -158,7 +158,9 @@ public class CameraController : MonoBehaviour, IUpdate
         StopCamera();
 
         this.rotationSpeed = rotationSpeed;
-        // Started by name so DefaultCam can stop it with StopCoroutine("RotateCam").
+        // Started by name so DefaultCam, and the next call here, can stop it with
+        // StopCoroutine("RotateCam").
+        StopCoroutine("RotateCam");
         StartCoroutine("RotateCam", rotationPoint);
     }
 

@@ -15,9 +15,9 @@ public class CameraEvent : MonoBehaviour, IEvent {
 
     public void StartEvent()
     {
-        // A new lambda is added on every call and never removed, so this instance keeps receiving
-        // onCameraMoved from every later camera move.
-        Singleton.GetCameraController().onCameraMoved += (sender, e) => CameraMoved(sender, e);
+        // Subscribed once however often the event starts; CameraMoved unsubscribes again.
+        Singleton.GetCameraController().onCameraMoved -= CameraMoved;
+        Singleton.GetCameraController().onCameraMoved += CameraMoved;
         // Modes not listed here change nothing except the subscription.
         switch (mode)
         {
@@ -40,11 +40,13 @@ public class CameraEvent : MonoBehaviour, IEvent {
     }
 
     /// <summary>
-    /// Any camera-moved notification sets this flag; it is never reset.
+    /// The first camera-moved notification sets this flag, which is never reset, so no later one
+    /// is listened to.
     /// </summary>
     void CameraMoved(object sender, EventArgs e)
     {
         movingFinished = true;
+        Singleton.GetCameraController().onCameraMoved -= CameraMoved;
     }
 
     void OnDrawGizmos()

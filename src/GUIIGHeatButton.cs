@@ -79,8 +79,7 @@ using System.Collections.Generic;
         }
 
         /// <summary>
-        /// Adds val to heat, floored at 0 and capped at maxHeat; the cap test looks one step ahead,
-        /// so heat clamps a step early.
+        /// Adds val to heat, floored at 0 and capped at maxHeat.
         /// </summary>
         public void SetHeat(float val) {
             if (heat + val < 0.0f) {
@@ -88,7 +87,7 @@ using System.Collections.Generic;
             }
             else {
                 heat += val;
-				if(heat + val  > maxHeat) {
+				if(heat > maxHeat) {
 					heat = maxHeat;
 				}
 				bar.UpdateBar(heat);

@@ -17,7 +17,7 @@ public class GUIIMCamera : MonoBehaviour
 	private const float mTimeInSeconds = 1.25f;
 	
 	private List<GUIIMCameraPosition> mCameraPositions;
-	private GUICS.GUIState currentCameraPosition;
+	private GUICS.GUIState? currentCameraPosition;
 
     public Light[] lights;
 
@@ -72,15 +72,17 @@ public class GUIIMCamera : MonoBehaviour
 			return;
 		}
 		sCamera.currentCameraPosition = newPosition;
+		// A move still running is stopped, so only one writes the camera.
+		sCamera.StopAllCoroutines();
 		sCamera.StartCoroutine(sCamera.MoveToPosition(sCamera.GetCameraPosition(newPosition), mTimeInSeconds));
 	}
 
     /// <summary>
-    /// currentCameraPosition is left unchanged, so a MoveCamera to the last recorded state still
-    /// returns early.
+    /// currentCameraPosition is cleared, so a MoveCamera to the last recorded state moves again.
     /// </summary>
     public static void ResetCameraPosition(Transform destination)
     {
+        sCamera.currentCameraPosition = null;
         SkipCameraMovement(destination);
     }
 

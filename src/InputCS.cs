@@ -209,14 +209,14 @@ public class InputCS : MonoBehaviour, IInput
                     else if (currentTouch.phase == TouchPhase.Stationary)
                     {
                         currentTouchPosition = camera.ScreenToWorldPoint(new Vector3(currentTouch.position.x, currentTouch.position.y, camera.transform.position.y));
-                        // A stationary finger within 0.5 world units of the ship is treated as
-                        // arrived, so the ship stops and levels out instead of jittering.
-                        if (Vector3.Distance(Trans.position, currentTouchPosition) > 0.5f)
+                        currentTouchPosition = Trans.parent.InverseTransformPoint(currentTouchPosition);
+                        newPos.x = currentTouchPosition.x;
+                        newPos.y = Trans.localPosition.y;
+                        newPos.z = currentTouchPosition.z + absoluteOffset;
+                        // A ship within 0.5 units of its place ahead of a stationary finger is
+                        // treated as arrived, so it stops and levels out instead of jittering.
+                        if (Vector3.Distance(Trans.localPosition, newPos) > 0.5f)
                         {
-                            currentTouchPosition = Trans.parent.InverseTransformPoint(currentTouchPosition);
-                            newPos.x = currentTouchPosition.x;
-                            newPos.y = Trans.localPosition.y;
-                            newPos.z = currentTouchPosition.z + absoluteOffset;
                             Trans.localPosition = Vector3.Lerp(Trans.localPosition, newPos, UpdateController.realTime * 5);
                             RotateLeftRight(currentTouch.deltaPosition.normalized.x);
                         }

@@ -13,7 +13,7 @@ public class LightningCoil : EnemyLaser {
 		base.Initialize();
 		// This replaces the segment count set by the base class, so the base PaintSegments no
 		// longer fits this line renderer.
-		lr.SetVertexCount(CircleSegments.Length);
+		lr.SetVertexCount(CircleSegments.Length + 1);
 	}
 	
 	protected override IEnumerator Reload() { 
@@ -26,12 +26,12 @@ public class LightningCoil : EnemyLaser {
 	}
 	
 	public void PaintCoilSegments(){
-		for (int i = 1; i < CircleSegments.Length; i++){
+		for (int i = 0; i < CircleSegments.Length; i++){
 			lr.SetPosition (i, new Vector3 (CircleSegments[i].position.x + Random.Range (-flickerRange, flickerRange),
 										   CircleSegments[i].position.y + Random.Range (-flickerRange, flickerRange),
 										   CircleSegments[i].position.z + Random.Range (-flickerRange, flickerRange)));
 		}
-		// Point 0 repeats the last ring point, closing the loop.
-		lr.SetPosition (0, CircleSegments[CircleSegments.Length - 1].transform.position);
+		// The last vertex repeats ring point 0, closing the loop.
+		lr.SetPosition (CircleSegments.Length, CircleSegments[0].transform.position);
 	}
 }

@@ -113,6 +113,7 @@ public class ObjectPoolAS : MonoBehaviour, IPoolAS
         if (spawnObject == null && !isLimited)
         {
             spawnObject = CreateObject();
+            spawnObject.SetActive(false);
             var inits = new List<IInitialize>(InterfaceController.GetInterfaces<IInitialize>(spawnObject));
             if(inits != null && inits.Count > 0)
             {

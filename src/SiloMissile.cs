@@ -50,9 +50,9 @@ public class SiloMissile : WeaponEffect {
         for (int i = 0; i < mClusterAnzahl; i++) {
             ob = (GameObject)bombPool.GetObject(Trans);
             temp = Random.onUnitSphere * 360;
-            // Aims each bomblet toward a random point at y = -200, so bomblets head downward in
-            // scattered directions.
-            ob.transform.LookAt(new Vector3(temp.x, -200f, temp.z));
+            // Aims each bomblet toward a random point 200 units below the blast, so bomblets head
+            // downward in scattered directions.
+            ob.transform.LookAt(Trans.position + new Vector3(temp.x, -200f, temp.z));
         }
     }
 
